@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class b : MonoBehaviour
+{
+	/// <summary>
+	/// Joins the values with commas and no spaces, so an empty array gives an empty string.
+	/// </summary>
+	public virtual string ArrayToString(int[] intArray)
+	{
+		return new Array(intArray).Join(",");
+	}
+	public virtual string ArrayToString(float[] floatArray)
+	{
+		return new Array(floatArray).Join(",");
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class bloomPop : MonoBehaviour
+{
+	public ParticleSystem burstP;
+
+	public virtual void Start()
+	{
+		StartCoroutine(Pop(1.5f));
+	}
+
+	public virtual void PopNow()
+	{
+		StopAllCoroutines();
+		StartCoroutine_Auto(Pop(0f));
+	}
+
+	public virtual IEnumerator Pop(float delayTime)
+	{
+		yield return new WaitForSeconds(delayTime);
+		burstP.Play();
+	}
+}

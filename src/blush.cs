@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class blush : MonoBehaviour
+{
+	public blush()
+	{
+	}
+		
+	public virtual void Start()
+	{
+	}
+	
+	/// <summary>
+	/// Every method is empty, so this component has no effect.
+	/// </summary>
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Counts seeds touched and pushes the total to uiScore.
+/// </summary>
+[Serializable]
+public class collect : MonoBehaviour
+{
+    private int seeds;
+    private uiScore scoreS;
+
+    public virtual void Start()
+    {
+        GameObject gameObject = GameObject.Find("/__UI");
+        if ((bool)gameObject)
+        {
+            scoreS = (uiScore)gameObject.GetComponent(typeof(uiScore));
+        }
+        else
+        {
+            Debug.Log("collect couldn't find uiScore on Start");
+        }
+        seeds = 0;
+        // Sends zero at start so the display resets even before any seed is touched.
+        SendScore();
+    }
+
+    public virtual void TouchSeed()
+    {
+        seeds++;
+        SendScore();
+    }
+
+    public virtual void SendScore()
+    {
+        // Counting still works without a UI; only the display is skipped.
+        if ((bool)scoreS)
+        {
+            scoreS.ShowScore(seeds);
+        }
+    }
+
+    public virtual int GetCollected()
+    {
+        return seeds;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

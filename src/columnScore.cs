@@ -1,0 +1,145 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Scales one column per flower and grows the current flower's column by its new delight.
+/// </summary>
+[Serializable]
+public class columnScore : MonoBehaviour
+{
+    public Transform[] columnsT;
+    public cameraMotion camMotionS;
+    public frameDomes domesS;
+    private float sizeFactor;
+    private float growFactor;
+    private float maxColumnsSize;
+    private int flowerID;
+    private float myDelight;
+    private Transform partT;
+    private float scaleTarget;
+    public Transform thisColumnT;
+
+    public columnScore()
+    {
+        sizeFactor = 0.5f;
+        growFactor = 0.2f;
+        maxColumnsSize = 13f;
+    }
+
+    /// <summary>
+    /// Returns {new flower state or -1, 1 if every other column is full else 0, 1 if this column
+    /// became full}; index 0 of columnsT and flowers is never used.
+    /// </summary>
+    public virtual float[] Data(int thisID, float flowerState, float thisDelight, bool newScore, float[] flowers)
+    {
+        flowerID = thisID;
+        myDelight = thisDelight;
+        int index;
+        for (index = 1; index < Extensions.get_length(columnsT); index++)
+        {
+            Transform transform = columnsT[index];
+            float num = flowers[index];
+            float num2 = num * sizeFactor;
+            // Height is state * 0.5, capped at 13, so a state of 26 or more fills a column.
+            float num3 = Mathf.Min(num2, maxColumnsSize);
+            if (!(num2 > 0))
+            {
+                // A zero z scale is avoided with a tiny value; renderers are hidden so the empty
+                // column is not seen.
+                num3 = 0.0001f;
+                Renderer[] componentsInChildren = transform.GetComponentsInChildren<Renderer>(true);
+                foreach (Renderer r in componentsInChildren)
+                {
+                    r.enabled = false;
+                }
+            }
+            transform.localScale = new Vector3(1f, 1f, num3);
+            ColorDome(index, num3);
+        }
+        float num4 = -1f;
+        bool flag = false;
+        // Only grows when the flower is below full (state < 26); otherwise -1 is returned.
+        if (newScore && !(flowerState >= maxColumnsSize / sizeFactor))
+        {
+            float num5 = myDelight * growFactor;
+            num4 = flowerState + num5;
+            thisColumnT = columnsT[flowerID];
+            // The growth piece is a copy stacked on top of the existing column at its current z
+            // height.
+            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(thisColumnT.gameObject, thisColumnT.position, thisColumnT.rotation);
+            partT = gameObject.transform;
+            partT.parent = thisColumnT.parent;
+            float z = thisColumnT.localScale.z;
+            partT.localPosition = new Vector3(thisColumnT.localPosition.x, thisColumnT.localPosition.y, z);
+            // Starts flat; Timer scales it up towards scaleTarget.
+            partT.localScale = new Vector3(1f, 1f, 0f);
+            gameObject.renderer.material.mainTextureOffset = new Vector2(0f, -0.01f);
+            Renderer[] componentsInChildren2 = partT.GetComponentsInChildren<Renderer>(true);
+            foreach (Renderer r in componentsInChildren2)
+            {
+                r.enabled = true;
+            }
+            // Example: delight 40 gives 8 state, so 4 units of height, cut so the stack stays
+            // within 13.
+            scaleTarget = Mathf.Min(num5 * sizeFactor, maxColumnsSize - z);
+            flag = ColorDome(flowerID, num4 * sizeFactor);
+        }
+        float serviceComplete = 1f;
+        for (int i = 1; i < Extensions.get_length(flowers); i++)
+        {
+            if (i != flowerID)
+            {
+                float num6 = flowers[i];
+                if (!(num6 >= maxColumnsSize / sizeFactor))
+                {
+                    serviceComplete = 0f;
+                }
+            }
+        }
+        float num7 = 0f;
+        if (flag)
+        {
+            num7 = 1f;
+        }
+        return new float[3] 
+        { 
+            num4, 
+            serviceComplete, 
+            num7 
+        };
+    }
+
+    public virtual bool ColorDome(int columnID, float columnSize)
+    {
+        // True when size reaches 13; the dome is marked complete each time this holds.
+        bool flag = !(columnSize / maxColumnsSize < 1f);
+        if (flag)
+        {
+            domesS.ColumnComplete(columnID);
+        }
+        return flag;
+    }
+
+    public virtual void Timer(float factor, bool moveCam)
+    {
+        // partT is null until Data grows a column; the camera then drops to zero.
+        if ((bool)partT && partT != null)
+        {
+            float num = Mathf.Lerp(0f, scaleTarget, factor);
+            partT.localScale = new Vector3(1f, 1f, num);
+            if (moveCam)
+            {
+                camMotionS.RiseWithColumn(partT.position.y, num);
+            }
+        }
+        else if (moveCam)
+        {
+            camMotionS.RiseWithColumn(0f, 0f);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

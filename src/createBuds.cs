@@ -1,0 +1,179 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class createBuds : MonoBehaviour
+{
+	public Transform[] budPos;
+	public GameObject myBudO;
+	public GameObject[] buds;
+	private float arousalFactor;
+	private float flowerOpen;
+	private Transform budsT;
+	private budTouch[] budTouchS;
+	private int stage;
+	private int flowerID;
+	public createBuds()
+	{
+	}
+	public virtual void ArousalIs(float arousal)
+	{
+		arousalFactor = arousal;
+	}
+	public virtual void Arousal(bool on)
+	{
+		if (on)
+		{
+			arousalFactor = 1;
+			flowerOpen = 1;
+		}
+		else
+		{
+			arousalFactor = 0;
+			flowerOpen = 0;
+		}
+	}
+	public virtual void FlowerOpen(float thisOpen)
+	{
+		flowerOpen = thisOpen;
+	}
+	/// <summary>
+	/// The first call clones myBudO at every position and destroys the template; later calls reuse
+	/// the existing buds and only reinitialise them.
+	/// </summary>
+	public virtual void Go(int numberOfPetals, int thisID)
+	{
+		Transform transform = ((Transform)((Component)Camera.main).GetComponent(typeof(Transform))).Find("Seed Target");
+		flowerID = thisID;
+		bool flag = Extensions.get_length(buds) == 0;
+		if (flag)
+			buds = new GameObject[Extensions.get_length(budPos)];
+		budTouchS = new budTouch[Extensions.get_length(budPos)];
+		budsT = myBudO.transform.parent;
+		for (int i = 0; i < Extensions.get_length(budPos); i++)
+		{
+			GameObject gameObject = null;
+			if (flag)
+			{
+				gameObject = (GameObject)UnityEngine.Object.Instantiate(myBudO, budPos[i].position, budPos[i].rotation);
+				gameObject.name = i.ToString();
+				gameObject.transform.parent = budsT;
+				buds[i] = gameObject;
+			}
+			else
+				gameObject = buds[i];
+			budTouch touch = (budTouch)gameObject.GetComponent(typeof(budTouch));
+			budTouchS[i] = touch;
+			touch.InitFlower(numberOfPetals, flowerID, transform);
+			gameObject.SetActive(false);
+		}
+		if (flag)
+			UnityEngine.Object.Destroy(myBudO);
+	}
+	/// <summary>
+	/// factor 0 shows only bud ID, factor above 0 shows each bud with that probability, -1 or below
+	/// shows the parent and teases every bud, and values between -1 and 0 hide all buds.
+	/// </summary>
+	public virtual void Buds(float factor, int ID)
+	{
+		if (!(factor < 0))
+		{
+			for (int i = 0; i < Extensions.get_length(buds); i++)
+			{
+				GameObject gameObject = buds[i];
+				bool flag = default(bool);
+				flag = ((factor != 0) ? ((float)UnityEngine.Random.value < factor) : (ID == i));
+				gameObject.SetActive(flag);
+				InitBud(flag, budTouchS[i]);
+			}
+			budsT.gameObject.SetActive(true);
+		}
+		else if (!(factor > -1))
+		{
+			budsT.gameObject.SetActive(true);
+			int i = 0;
+			budTouch[] array = budTouchS;
+			int num = ((System.Array)array).Length;
+			while (i < num)
+			{
+				array[i].Tease();
+				i++;
+			}
+		}
+		else
+			budsT.gameObject.SetActive(false);
+	}
+	/// <summary>
+	/// A non-zero vector shows the buds whose index matches any component; a zero vector toggles
+	/// the single bud at index flo.
+	/// </summary>
+	public virtual void Data(Vector3 vec, float flo, bool boo)
+	{
+		GameObject gameObject = null;
+		if (!(vec.magnitude <= 0))
+		{
+			for (int i = 0; i < Extensions.get_length(buds); i++)
+			{
+				bool flag = vec.x == (float)i;
+				if (!flag)
+				{
+					flag = vec.y == (float)i;
+				}
+				if (!flag)
+				{
+					flag = vec.z == (float)i;
+				}
+				bool flag2 = flag;
+				gameObject = buds[i];
+				gameObject.SetActive(flag2);
+				InitBud(flag2, budTouchS[i]);
+			}
+		}
+		else
+		{
+			gameObject = buds[(int)flo];
+			gameObject.SetActive(boo);
+			if (boo)
+				InitBud(boo, budTouchS[(int)flo]);
+		}
+	}
+	public virtual void Bounce(bool on)
+	{
+		for (int i = 0; i < Extensions.get_length(buds); i++)
+		{
+			GameObject gameObject = buds[i];
+			if (gameObject.activeSelf)
+			{
+				budTouch myTouch = budTouchS[i];
+				StartCoroutine_Auto(myTouch.Bounce(on));
+			}
+		}
+	}
+	public virtual void ClimaxIs(float climax)
+	{
+		budTouch[] array = budTouchS;
+		int i = 0;
+		for (int num = ((System.Array)array).Length; i < num; i++)
+			array[i].ClimaxIs(climax);
+	}
+	/// <summary>
+	/// Hidden buds on flower 11 may turn into a random buddy, more likely in later stages, e.g.
+	/// stage 2 at full arousal gives a 0.3 chance.
+	/// </summary>
+	public virtual void InitBud(bool on, budTouch myTouch)
+	{
+		if (on)
+			myTouch.Init(Mathf.Min(flowerOpen, arousalFactor), stage);
+		else if (flowerID == 11)
+		{
+			float num = (0.1f + (float)stage * 0.1f) * arousalFactor;
+			if (!((float)UnityEngine.Random.value >= num))
+				myTouch.RandomBuddy();
+		}
+	}
+	public virtual void StageSet(int thisStage)
+	{
+		stage = thisStage;
+	}
+}
