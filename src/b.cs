@@ -10,11 +10,11 @@ public class b : MonoBehaviour
 	/// </summary>
 	public virtual string ArrayToString(int[] intArray)
 	{
-		return new Array(intArray).Join(",");
+		return new UnityScript.Lang.Array(intArray).Join(",");
 	}
 	public virtual string ArrayToString(float[] floatArray)
 	{
-		return new Array(floatArray).Join(",");
+		return new UnityScript.Lang.Array(floatArray).Join(",");
 	}
 	public virtual void Main()
 	{

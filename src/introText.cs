@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class introText : MonoBehaviour
+{
+	public TextAsset phrasesText;
+	private int rate;
+	private uiSpeak speakS;
+	private showScore scoreS;
+
+	public virtual void Start()
+	{
+		GameObject textO = GameObject.Find("/__UI/Text");
+		if ((bool)textO)
+		{
+			speakS = (uiSpeak)textO.GetComponent(typeof(uiSpeak));
+		}
+		GameObject scoreO = GameObject.Find("/_Score");
+		if ((bool)scoreO)
+		{
+			scoreS = (showScore)scoreO.GetComponent(typeof(showScore));
+		}
+	}
+
+	public virtual void SetRate(int thisRate)
+	{
+		rate = thisRate;
+	}
+
+	public virtual void StartScore()
+	{
+		// Line 0 holds the score words by rate after its label.
+		string[] words = phrasesText.text.Split('\n')[0].Trim().Split('§');
+		string phrase = words[Mathf.Clamp(rate + 1, 1, words.Length - 1)];
+		Debug.Log("introText rate " + rate + ": " + phrase);
+		if ((bool)speakS)
+		{
+			speakS.SpeakTextImmediately(phrase);
+		}
+		scoreS.StartRating();
+	}
+}

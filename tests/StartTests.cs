@@ -1,0 +1,21 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void HostRunsLevelZeroIntoTheGardenAndDumpsIt()
+	{
+		Host host = TestHost.New();
+		host.Play(new[] { "0.5 dump /__UI/Text", "1 prefs" }, 2f);
+		Assert.Equal(13, Application.loadedLevel);
+		Assert.NotNull(GameObject.Find("/__UI"));
+		Assert.NotNull(GameObject.Find("/_System"));
+		Assert.NotNull(GameObject.Find("/Camera Base"));
+		string output = host.Out.ToString();
+		Assert.Contains("Text", output);
+		Assert.Contains("platform", output);
+		Assert.Empty(StandIn.Exceptions);
+	}
+}
