@@ -289,9 +289,9 @@ public static partial class Scenes
 		joyS.lookerT = Build.Obj("Looker", joyO.transform).transform;
 		// Turned half round so a stick to the right rolls the finger to the right.
 		GameObject pivotO = Build.Obj("Finger Pivot", joyO.transform);
-		pivotO.transform.localEulerAngles = new Vector3(0, 180, 0);
 		joyS.fingerCenterT = Build.Obj("Finger Center", pivotO.transform).transform;
 		joyS.fingerT = Build.Obj("Finger", joyS.fingerCenterT, 0, 1, 0).transform;
+		pivotO.transform.localEulerAngles = new Vector3(0, 180, 0);
 		joyO.SetActive(false);
 		return joyS;
 	}

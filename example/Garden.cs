@@ -5,7 +5,7 @@ public static partial class Scenes
 	/// <summary>
 	/// Level 13, the garden: twelve framed flowers on a dial around the temple, built around (0, 0, 1000).
 	/// Flower f sits at (f - 1) * 30 degrees, 9.2 units out, where the top-view camera looks.
-	/// showScore is added last so that the others' Start has run before its Start uses them.
+	/// showScore is added last, after everything it looks up.
 	/// </summary>
 	static void Garden()
 	{
@@ -55,7 +55,6 @@ public static partial class Scenes
 		Material centerMat = Build.Mat("center", Color.white);
 		Build.Rend(Build.Obj("center", temple.transform), centerMat);
 
-		// The fade and the music come before /_Score: showScore's Start needs their Start done.
 		GameObject musicO = Build.Obj("Music in Garden", null, 0, 0, 1000);
 		MixerInterface mix = musicO.AddComponent<MixerInterface>();
 		mix.trackAdd = 20;

@@ -37,7 +37,11 @@ public static class Program
 		}
 		string[] lines = null;
 		if (input != null) lines = File.ReadAllLines(input);
-		else if (Console.IsInputRedirected) lines = Console.In.ReadToEnd().Split('\n');
+		else if (Console.IsInputRedirected)
+		{
+			string text = Console.In.ReadToEnd();
+			if (text.Trim().Length > 0) lines = text.Split('\n');
+		}
 		Host host = new Host(platform, editor, prefs);
 		if (lines != null) host.Play(lines, seconds >= 0 ? seconds : float.MaxValue);
 		else

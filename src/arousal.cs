@@ -19,7 +19,7 @@ public class arousal : MonoBehaviour
 	public float touchRise = 0.1f;
 	public float coldFall = 0.15f;
 	public float fallSpeed = 0.05f;
-	public float climaxRise = 0.04f;
+	public float climaxRise = 0.025f;
 	public float capBeforeStage = 0.95f;
 	public float idealRate = 2f;
 	public float hardRate = 8f;

@@ -33,7 +33,10 @@ public class story : MonoBehaviour
 		tunnelO.GetComponent<shapeTunnel>().Difficulty(15);
 		GameObject.Find("/Atmosphere").GetComponent<fadeFlower>().BeginFade();
 		GameObject musicO = GameObject.Find("/Music");
-		musicO.GetComponent<MixerInterface>().InitMusic(true);
+		MixerInterface mixerS = musicO.GetComponent<MixerInterface>();
+		mixerS.InitMusic(true);
+		// The garden stopped the music clock on leaving; the flower's loop starts it from zero.
+		mixerS.StartBaseTrack();
 		musicO.GetComponent<arousalMixer>().enabled = true;
 		GameObject.Find("/Time").GetComponent<musicTime>().enabled = true;
 		GameObject uiO = GameObject.Find("/__UI");

@@ -178,6 +178,7 @@ public class uiTitle : MonoBehaviour
 		StartCoroutine(StartLogo(0f));
 		logoA.gameObject.SetActive(true);
 		started = false;
+		waiting = false;
 		fading = false;
 		hintTime = Time.time + 5f;
 		hintR.enabled = false;

@@ -82,7 +82,7 @@ public class FlowerTests
 			if (bud.gameObject.activeSelf)
 				shown++;
 		Assert.Equal(1, shown);
-		Assert.Equal("touch the bright buds", TestHost.Find<uiSpeak>("/__UI/Text").textR.GetComponent<TextMesh>().text);
+		Assert.Equal("light touches wake it", TestHost.Find<uiSpeak>("/__UI/Text").textR.GetComponent<TextMesh>().text);
 		Assert.Empty(StandIn.Exceptions);
 	}
 

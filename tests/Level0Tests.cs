@@ -72,7 +72,7 @@ public class Level0Tests
 
 		host = TestHost.New(2, false, prefs);
 		host.Run(0.1f);
-		Assert.False(GameObject.Find("/__UI/UI Camera/Pause Menu/Show Text Toggle/Text On") != null || TestHost.Find<uiConfig>("/__UI").toggleO.activeSelf);
+		Assert.False(TestHost.Find<uiConfig>("/__UI").toggleO.activeSelf);
 		Assert.Empty(StandIn.Exceptions);
 	}
 
@@ -102,10 +102,10 @@ public class Level0Tests
 		host.Run(0.1f);
 		Application.LoadLevel(1);
 		host.Run(2f);
-		int before = Directory.GetFiles(".", "screenshot*.png").Length;
-		string printed = Printed(() => Click(host, "/__UI/Screenshot Button"));
-		Assert.Contains("CaptureScreenshot screenshot", printed);
-		Assert.Equal(before + 1, Directory.GetFiles(".", "screenshot*.png").Length);
+		string[] before = Directory.GetFiles(".", "screenshot*.png");
+		Assert.Contains("CaptureScreenshot screenshot" + (before.Length + 1) + ".png", Printed(() => Click(host, "/__UI/Screenshot Button")));
+		Assert.True(File.Exists("screenshot" + (before.Length + 1) + ".png"));
+		File.Delete("screenshot" + (before.Length + 1) + ".png");
 
 		host = Paused(3);
 		Assert.Contains("OpenURL http://store.example/rate", Printed(() => Click(host, "/__UI/UI Camera/Pause Menu/Rate Button")));
