@@ -27,6 +27,10 @@ public class story : MonoBehaviour
 		tunnelO.GetComponent<initTunnel>().Go(flowerID);
 		GameObject touchO = GameObject.Find("/Touching");
 		touchO.GetComponent<arousal>().SetPetals(numberOfPetals);
+		// The score display must be shown before delight looks up its fill.
+		GameObject uiO = GameObject.Find("/__UI");
+		if (uiO)
+			uiO.GetComponent<uiVisibility>().InitFlowerUI();
 		delight delightS = GameObject.Find("/_Score").GetComponent<delight>();
 		delightS.Prefs(15, rate, state, numberOfPetals);
 		delightS.DelightStart();
@@ -39,9 +43,6 @@ public class story : MonoBehaviour
 		mixerS.StartBaseTrack();
 		musicO.GetComponent<arousalMixer>().enabled = true;
 		GameObject.Find("/Time").GetComponent<musicTime>().enabled = true;
-		GameObject uiO = GameObject.Find("/__UI");
-		if (uiO)
-			uiO.GetComponent<uiVisibility>().InitFlowerUI();
 		speakS = GetComponent<speakInterface>();
 		// Line ID of the phrases is this flower's story; its first field is a label.
 		string[] all = phrasesText.text.Split('\n');
