@@ -120,7 +120,7 @@ public class Host
 			while (next < script.Count && script[next].Key <= Time.time + 0.001f) Do(script[next++].Value);
 			if (StandIn.Quit) break;
 			Step();
-			if (next >= script.Count && !releaseNext) break;
+			if (next >= script.Count && !releaseNext && maxSeconds == float.MaxValue) break;
 		}
 		PlayerPrefs.Save();
 	}
