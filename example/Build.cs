@@ -97,4 +97,27 @@ public static class Build
 	{
 		return go.AddComponent<ParticleSystem>();
 	}
+
+	/// <summary>
+	/// A joystickMan at the world origin with its stick rigs: the looker turns to the stick's
+	/// direction, and the finger, one unit out from its centre (turned half round so a stick to the
+	/// right rolls the finger to the right), gives the pointer that joystickMan reads.
+	/// </summary>
+	public static joystickMan Joysticks(int count)
+	{
+		joystickMan man = Obj("Joysticks").AddComponent<joystickMan>();
+		man.joystickS = new joystick[count];
+		for (int i = 0; i < count; i++)
+		{
+			GameObject j = Obj("Joystick " + i, man.transform);
+			joystick s = man.joystickS[i] = j.AddComponent<joystick>();
+			s.targetT = Obj("Target", j.transform).transform;
+			s.lookerT = Obj("Looker", j.transform).transform;
+			s.fingerCenterT = Obj("Finger Center", j.transform).transform;
+			s.fingerCenterT.localEulerAngles = new Vector3(0, 180, 0);
+			s.fingerT = Obj("Finger", s.fingerCenterT, 0, 1, 0).transform;
+			j.SetActive(false);
+		}
+		return man;
+	}
 }

@@ -229,12 +229,7 @@ public static partial class Scenes
 		loadS.musicS = mixS;
 
 		// Two sticks act as fingers.
-		GameObject joysO = Build.Obj("Joysticks");
-		joystickMan joyManS = joysO.AddComponent<joystickMan>();
-		joyManS.touchS = touchS;
-		joyManS.joystickS = new joystick[2];
-		for (int i = 0; i < 2; i++)
-			joyManS.joystickS[i] = Joystick(joysO.transform, i);
+		Build.Joysticks(2).touchS = touchS;
 	}
 
 	/// <summary>
@@ -275,24 +270,5 @@ public static partial class Scenes
 		foreach (Renderer r in new Renderer[] { budS.coldR, budS.arousedR, budS.grabR, budS.teaseR[0], budS.teaseR[1] })
 			r.enabled = false;
 		return budO;
-	}
-
-	/// <summary>
-	/// A stick rig at the origin: the looker turns to the stick's direction, and the finger, one unit
-	/// out from its centre, gives the pointer (x right, y up) that joystickMan scales to the screen.
-	/// </summary>
-	static joystick Joystick(Transform parent, int i)
-	{
-		GameObject joyO = Build.Obj("Joystick " + i, parent);
-		joystick joyS = joyO.AddComponent<joystick>();
-		joyS.targetT = Build.Obj("Target", joyO.transform).transform;
-		joyS.lookerT = Build.Obj("Looker", joyO.transform).transform;
-		// Turned half round so a stick to the right rolls the finger to the right.
-		GameObject pivotO = Build.Obj("Finger Pivot", joyO.transform);
-		joyS.fingerCenterT = Build.Obj("Finger Center", pivotO.transform).transform;
-		joyS.fingerT = Build.Obj("Finger", joyS.fingerCenterT, 0, 1, 0).transform;
-		pivotO.transform.localEulerAngles = new Vector3(0, 180, 0);
-		joyO.SetActive(false);
-		return joyS;
 	}
 }

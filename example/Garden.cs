@@ -153,21 +153,7 @@ public static partial class Scenes
 		Build.Rend(particlesO, Color.white);
 		particlesO.AddComponent<gardenParticles>().kissS = kiss;
 
-		// At the world origin: joystickMan reads each finger's world position as a direction.
-		joystickMan joysticks = Build.Obj("Joysticks").AddComponent<joystickMan>();
-		joysticks.gardenS = control;
-		joysticks.joystickS = new joystick[4];
-		for (int i = 0; i < 4; i++)
-		{
-			GameObject j = Build.Obj("Joystick " + i, joysticks.transform);
-			joystick s = joysticks.joystickS[i] = j.AddComponent<joystick>();
-			s.targetT = Build.Obj("target", j.transform).transform;
-			s.lookerT = Build.Obj("looker", j.transform).transform;
-			s.fingerCenterT = Build.Obj("fingerCenter", j.transform).transform;
-			s.fingerCenterT.localEulerAngles = new Vector3(0, 180, 0);
-			s.fingerT = Build.Obj("finger", s.fingerCenterT, 0, 1, 0).transform;
-			j.SetActive(false);
-		}
+		Build.Joysticks(4).gardenS = control;
 
 		// The arrow spins in the UI camera's screen plane; level 0's uiHelp points at each garden's arrow.
 		GameObject arrowO = Build.Obj("Help Arrow", null, 0, 0, 2);

@@ -270,7 +270,10 @@ public class showScore : MonoBehaviour
 		purchased = thisPurchased;
 	}
 
-	private static float[] Parse(string text)
+	/// <summary>
+	/// A saved list of 13 comma-separated values; missing or unreadable entries are 0.
+	/// </summary>
+	public static float[] Parse(string text)
 	{
 		float[] values = new float[13];
 		string[] parts = text.Split(',');

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -66,10 +65,6 @@ public class story : MonoBehaviour
 	/// </summary>
 	public virtual float Stored(string key, int flowerID)
 	{
-		string[] values = PlayerPrefs.GetString(key, string.Empty).Split(',');
-		float value = 0f;
-		if (flowerID < values.Length)
-			float.TryParse(values[flowerID], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-		return value;
+		return showScore.Parse(PlayerPrefs.GetString(key, string.Empty))[flowerID];
 	}
 }
