@@ -30,6 +30,11 @@ public class introText : MonoBehaviour
 
 	public virtual void StartScore()
 	{
+		// Without a new score there is nothing to say or rate.
+		if (!scoreS.GetNewScore())
+		{
+			return;
+		}
 		// Line 0 holds the score words by rate after its label.
 		string[] words = phrasesText.text.Split('\n')[0].Trim().Split('§');
 		string phrase = words[Mathf.Clamp(rate + 1, 1, words.Length - 1)];

@@ -29,17 +29,17 @@ public class orientation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 0 portrait, 1 landscape left, 2 landscape right, 3 upside down; face up, face down and
-	/// unknown give -1 and keep the last orientation.
+	/// The engine's device numbers: 1 portrait, 2 upside down, 3 landscape left, 4 landscape right;
+	/// face up, face down and unknown give -1 and keep the last orientation.
 	/// </summary>
 	public virtual int OrientationID(DeviceOrientation device)
 	{
 		switch (device)
 		{
-		case DeviceOrientation.Portrait: return 0;
-		case DeviceOrientation.LandscapeLeft: return 1;
-		case DeviceOrientation.LandscapeRight: return 2;
-		case DeviceOrientation.PortraitUpsideDown: return 3;
+		case DeviceOrientation.Portrait: return 1;
+		case DeviceOrientation.PortraitUpsideDown: return 2;
+		case DeviceOrientation.LandscapeLeft: return 3;
+		case DeviceOrientation.LandscapeRight: return 4;
 		default: return -1;
 		}
 	}

@@ -197,6 +197,11 @@ public class showScore : MonoBehaviour
 		return lastUnlocked;
 	}
 
+	public virtual bool GetNewScore()
+	{
+		return newScore;
+	}
+
 	public virtual void StartPlay()
 	{
 		if (!newScore)
@@ -223,6 +228,10 @@ public class showScore : MonoBehaviour
 
 	public virtual void ShowCurrent()
 	{
+		if (!newScore)
+		{
+			return;
+		}
 		displayS.ShowFakeNext(true);
 		rateS.RemoveRateObjects();
 		fadeS.Fade(0f, false);

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Input: mouse, touches, keys, buttons, axes and orientation, set by the host and read by scripts per frame.
+// Stand-in for the engine's Input: mouse (also driven by the first finger), touches, keys, buttons, axes and orientation, set by the host and read by scripts per frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -50,9 +50,12 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
-			mouseDown = held && !frameHeld;
-			mouseUp = !held && frameHeld;
-			frameHeld = held;
+			// As the engine does by default, the first finger also acts as mouse button 0.
+			if (fingers.Length > 0) { mouseX = fingers[0].x; mouseY = fingers[0].y; }
+			bool pressed = held || fingers.Length > 0;
+			mouseDown = pressed && !frameHeld;
+			mouseUp = !pressed && frameHeld;
+			frameHeld = pressed;
 			up = down;
 			down = queued;
 			queued = new HashSet<string>();

@@ -86,7 +86,7 @@ public class Level0Tests
 		float m = 0.06f * 768;
 		Near(new Vector3(1024 - m, 768 - m, 1), cam.WorldToScreenPoint(pause.position));
 		Assert.Equal(5f, GameObject.Find("/__UI/Border/Top").transform.position.y, 3);
-		host.Do("orient 3");
+		host.Do("orient 1");
 		host.Run(0.1f);
 		Assert.Equal(1, TestHost.Find<orientation>("/__UI").GetOrientation());
 		Assert.Equal(90f, cam.transform.localEulerAngles.z, 2);
@@ -119,10 +119,10 @@ public class Level0Tests
 	}
 
 	[Theory]
-	[InlineData(DeviceOrientation.Portrait, 0)]
-	[InlineData(DeviceOrientation.LandscapeLeft, 1)]
-	[InlineData(DeviceOrientation.LandscapeRight, 2)]
-	[InlineData(DeviceOrientation.PortraitUpsideDown, 3)]
+	[InlineData(DeviceOrientation.Portrait, 1)]
+	[InlineData(DeviceOrientation.PortraitUpsideDown, 2)]
+	[InlineData(DeviceOrientation.LandscapeLeft, 3)]
+	[InlineData(DeviceOrientation.LandscapeRight, 4)]
 	[InlineData(DeviceOrientation.FaceUp, -1)]
 	public void OrientationMapsDeviceToLayoutIDs(DeviceOrientation device, int id)
 	{

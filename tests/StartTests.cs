@@ -18,4 +18,12 @@ public class StartTests
 		Assert.Contains("platform", output);
 		Assert.Empty(StandIn.Exceptions);
 	}
+
+	[Fact]
+	public void AFingerTapStartsTheTitleOnATablet()
+	{
+		Host host = TestHost.New(0);
+		host.Play(new[] { "3 touches 100 400", "3.1 touches" }, 4f);
+		Assert.True(GameObject.Find("/__UI/Title/Title Text").renderer.material.color.a < 1f);
+	}
 }
