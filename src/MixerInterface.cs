@@ -14,8 +14,7 @@ public class MixerInterface : MonoBehaviour
 	float[] onVolumes;
 	public MixerInterface()
 	{
-		// Runs before the inspector value is applied, so firstFlowerTrack is always 5 even if
-		// trackAdd is changed in the scene.
+		// Runs before the inspector value is applied; Awake takes the scene's trackAdd.
 		firstFlowerTrack = trackAdd;
 	}
 	
@@ -23,6 +22,7 @@ public class MixerInterface : MonoBehaviour
 	{
 		// Kept across level loads so the mixer reference and local track numbering persist.
 		DontDestroyOnLoad(gameObject);
+		firstFlowerTrack = trackAdd;
 	}
 	
 	public virtual void InitMusic(bool startFirst)
@@ -91,9 +91,9 @@ public class MixerInterface : MonoBehaviour
 	{
 		if (!mixer)
 			Debug.Log("StopAll didn't have a mixer");
-		// Without a mixer this logs and then fails on mixer.mTracks.
-		for (int i = 0; i < mixer.mTracks.get_length(); i++)
-			SetVolume(i, 0);
+		else
+			for (int i = 0; i < mixer.mTracks.get_length(); i++)
+				SetVolume(i, 0);
 	}
 	
 	/// <summary>
@@ -138,15 +138,14 @@ public class MixerInterface : MonoBehaviour
 	
 	public virtual void StoreVolumes()
 	{
-		onVolumes = new float[mixer.volumes.get_length()];
-		// Slot 0 is neither stored nor restored, so pausing leaves its restored volume at 0.
-		for (int i = 1; i < onVolumes.get_length(); i++)
+		onVolumes = new float[mixer ? mixer.volumes.get_length() : 0];
+		for (int i = 0; i < onVolumes.get_length(); i++)
 			onVolumes[i] = mixer.volumes[i];
 	}
 	
 	public virtual void RestoreVolumes()
 	{
-		for (int i = 1; i < onVolumes.get_length(); i++)
+		for (int i = 0; i < onVolumes.get_length(); i++)
 			SetVolume(i, onVolumes[i]);
 	}
 	

@@ -116,6 +116,8 @@ public class MusicGUI : MonoBehaviour
 					}
 				}
 			}
+			else
+				playNum++;
 		}
 	}
 }

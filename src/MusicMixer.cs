@@ -245,15 +245,14 @@ public class MusicMixer : MonoBehaviour
 						audioSource.volume = Mathf.Clamp01(volume - num);
 				}
 				else if (volume2 > 0)
-					Music(num2, true, 0f, true);
+					Music(num2, true, volume2, true);
 				// Applied after the per-track fade, so tracks marked as fading are scaled down by
 				// the falling master volume every frame.
 				if (fadingOut && fading[num2])
 					audioSource.volume = audioSource.volume * masterVolume;
-				// Only counts non-empty slots, so index num2 stays aligned with mTracks only while
-				// no slot is empty.
-				num2++;
 			}
+			// Counts every slot, empty ones too, so num2 stays aligned with mTracks.
+			num2++;
 			i++;
 		}
 		if (!fadingOut)
@@ -332,7 +331,7 @@ public class MusicMixer : MonoBehaviour
 		Debug.Log("MusicMixer FadeOut with exception " + exception + " and delay " + delayTime);
 		for (int i = 0; i < Extensions.get_length(fading); i++)
 			fading[i] = i != exception;
-		if ((bool)fadingInterfaceO)
+		if ((bool)fadingInterfaceO && fadingInterfaceO != interfaceO)
 			UnityEngine.Object.Destroy(fadingInterfaceO);
 		fadingInterfaceO = interfaceO;
 		interfaceO.name = interfaceO.name + (" of level " + Application.loadedLevel + " at " + Time.time);

@@ -132,10 +132,10 @@ public class arousalMixer : MonoBehaviour
 			mixerS.SetVolume(firstID + state, num);
 		}
 		int increment = 1;
-		// State moves up one step when the value reaches the next threshold, otherwise down one,
-		// clamped to the step range; it changes every call.
+		// State moves up one step when the value reaches the next threshold, down one when it falls
+		// below the current one, and holds in between; clamped to the step range.
 		if (!(val >= nextStep))
-			increment = -1;
+			increment = val < currentStep ? -1 : 0;
 		ChangeState(increment);
 	}
 	public virtual void Arousal(bool on, float climaxReadiness)

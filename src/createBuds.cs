@@ -50,7 +50,8 @@ public class createBuds : MonoBehaviour
 		if (flag)
 			buds = new GameObject[Extensions.get_length(budPos)];
 		budTouchS = new budTouch[Extensions.get_length(budPos)];
-		budsT = myBudO.transform.parent;
+		if (myBudO)
+			budsT = myBudO.transform.parent;
 		for (int i = 0; i < Extensions.get_length(budPos); i++)
 		{
 			GameObject gameObject = null;

@@ -74,6 +74,8 @@ public class joystickMan : MonoBehaviour
 				// radius screenMax.
 				if (inGarden)
 					reachAxis = reachAxis.normalized;
+				// Stored first, so the touch list that TouchGame packs carries this frame's position.
+				joyPos[joyID] = ScreenAxis(reachAxis);
 				joyPos[joyID] = TouchGame(reachAxis);
 			}
 			// The joystick object is only toggled and the touch list only rebuilt when a stick

@@ -57,10 +57,7 @@ public class rateAlert : MonoBehaviour
     {
         StopAllCoroutines();
         // Rate 0 is a failure and adds a 0.5 s pause after the zoom.
-        if (newRate == 0)
-        {
-            failed = true;
-        }
+        failed = newRate == 0;
         HideAll();
         // newRate must be a valid index into ratesR.
         ratesR[newRate].enabled = true;

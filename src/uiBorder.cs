@@ -218,6 +218,7 @@ public class uiBorder : MonoBehaviour
                     dotRightR[i].enabled = false ;
                     dotLeftR[i].enabled = false ;
                 }
+                visibleDots = 0 ;
             }
         }
     }
@@ -259,6 +260,11 @@ public class uiBorder : MonoBehaviour
                 float delayTime = i * timeDelta ;
                 StartCoroutine(FlipDot (i, 0, 0.1f, delayTime));
                 StartCoroutine(FlipDot (i, 0, 0, delayTime + flipDuration));
+            }
+            // Dots above a smaller count are hidden.
+            for(i = visibleDots ; i < numberOfDots ; i++){
+                dotRightR[i].enabled = false ;
+                dotLeftR[i].enabled = false ;
             }
         }
     }

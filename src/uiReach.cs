@@ -350,9 +350,8 @@ public class uiReach : MonoBehaviour
 
     public virtual Material[] ShuffleArray(Material[] array)
     {
-        // Stops at index 2, so slots 0 and 1 are never swapped with each other; the array is
-        // shuffled in place and also returned.
-        for (int index = array.Length - 1; index > 1; index--)
+        // The array is shuffled in place and also returned.
+        for (int index = array.Length - 1; index > 0; index--)
         {
             float numberA = (int) Mathf.Floor(UnityEngine.Random.value * (index + 1));
             Material temp = array[index];

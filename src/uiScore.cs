@@ -116,11 +116,11 @@ public class uiScore : MonoBehaviour
 
     public virtual void CountScore()
     {
-        DelightNumberText.text = countedDelight.ToString();
         int difference = delightRound - countedDelight;
         // Steps a tenth of the remaining gap, at least 1, so large scores ease in: gap 500 adds
         // 50, gap 5 adds 1.
         countedDelight += Mathf.Max(1, difference / 10);
+        DelightNumberText.text = countedDelight.ToString();
     }
 
     public virtual void ShowScore(int numberOfSeeds)

@@ -117,12 +117,14 @@ public class uiTapping : MonoBehaviour
 		if (Input.touchCount > 0)
 		{
 			Vector2 vector = default(Vector2);
+			bool began = false;
 			if (Input.touchCount == 1)
 			{
 				Touch touch = Input.GetTouch(0);
 				if (touch.phase == TouchPhase.Began)
 				{
 					vector = touch.position;
+					began = true;
 				}
 			}
 			else
@@ -133,10 +135,12 @@ public class uiTapping : MonoBehaviour
 					if (touch2.phase == TouchPhase.Began)
 					{
 						vector = touch2.position;
+						began = true;
 					}
 				}
 			}
-			SelectFrame(new Vector3(vector.x, vector.y, 0f));
+			if (began)
+				SelectFrame(new Vector3(vector.x, vector.y, 0f));
 		}
 		else if (Input.GetMouseButtonDown(0))
 		{

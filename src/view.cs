@@ -132,6 +132,7 @@ public class view : MonoBehaviour
             // Restores the stage view; viewV must hold an entry for every stage passed to Shape.
             targetView = viewV[currentStage];
             changeView = true;
+            shockView = false;
         }
         return;
     }

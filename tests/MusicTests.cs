@@ -26,7 +26,10 @@ public class MusicTests
 		Assert.True(gardenBase.isPlaying && mixer.mTracks[21].isPlaying);
 		Assert.InRange(gardenBase.timeSamples - mixer.BaseTime(), -882, 882);
 		host.Do("click 963 61");
-		host.Run(10f);
+		// the garden's own first track (its trackAdd, 20) is kept out of the master fade
+		host.Run(2.3f);
+		Assert.True(gardenBase.volume > mixer.mTracks[21].volume + 0.1f);
+		host.Run(7.7f);
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.Null(GameObject.Find("/Music in Garden"));
 		Assert.Same(mixer.dummyTrack, mixer.mTracks[20]);
@@ -64,6 +67,11 @@ public class MusicTests
 		mixer.Music(22, false, 0f, true);
 		host.Run(1f);
 		Assert.InRange(mixer.mTracks[22].volume, 0.2f, 0.3f);
+		// a stopped track given a volume through the interface starts again and fades up to it
+		mixer.mTracks[22].Stop();
+		TestHost.Find<MixerInterface>("/Music in Garden").SetVolume(22, 1f);
+		host.Run(2f);
+		Assert.InRange(mixer.mTracks[22].volume, 0.45f, 0.55f);
 	}
 
 	[Fact]
