@@ -40,7 +40,7 @@ public class Level0Tests
 	}
 
 	[Fact]
-	public void Job1_LogoOpensAClickStartsAndTheGardenLoads()
+	public void LogoOpensAClickStartsAndTheGardenLoads()
 	{
 		Host host = TestHost.New();
 		host.Run(0.7f);
@@ -57,7 +57,7 @@ public class Level0Tests
 	}
 
 	[Fact]
-	public void Job10_PauseMenuTogglesTextWhichIsReadAgainAtTheNextStart()
+	public void PauseMenuTogglesTextWhichIsReadAgainAtTheNextStart()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 		Host host = Paused(2, prefs);
@@ -77,7 +77,7 @@ public class Level0Tests
 	}
 
 	[Fact]
-	public void Job12_LayoutPlacesButtonsAndBorderAndReLaysThemOnATabletTurn()
+	public void LayoutPlacesButtonsAndBorderAndReLaysThemOnATabletTurn()
 	{
 		Host host = TestHost.New(3);
 		host.Run(0.1f);
@@ -96,7 +96,7 @@ public class Level0Tests
 	}
 
 	[Fact]
-	public void Job13_ScreenshotRatingManualAndAnUnpaidPurchase()
+	public void ScreenshotRatingManualAndAnUnpaidPurchase()
 	{
 		Host host = TestHost.New();
 		host.Run(0.1f);
