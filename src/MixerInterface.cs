@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MixerInterface : MonoBehaviour
@@ -92,7 +90,7 @@ public class MixerInterface : MonoBehaviour
 		if (!mixer)
 			Debug.Log("StopAll didn't have a mixer");
 		else
-			for (int i = 0; i < mixer.mTracks.get_length(); i++)
+			for (int i = 0; i < mixer.mTracks.Length; i++)
 				SetVolume(i, 0);
 	}
 	
@@ -138,14 +136,14 @@ public class MixerInterface : MonoBehaviour
 	
 	public virtual void StoreVolumes()
 	{
-		onVolumes = new float[mixer ? mixer.volumes.get_length() : 0];
-		for (int i = 0; i < onVolumes.get_length(); i++)
+		onVolumes = new float[mixer ? mixer.volumes.Length : 0];
+		for (int i = 0; i < onVolumes.Length; i++)
 			onVolumes[i] = mixer.volumes[i];
 	}
 	
 	public virtual void RestoreVolumes()
 	{
-		for (int i = 0; i < onVolumes.get_length(); i++)
+		for (int i = 0; i < onVolumes.Length; i++)
 			SetVolume(i, onVolumes[i]);
 	}
 	

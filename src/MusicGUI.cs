@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class MusicGUI : MonoBehaviour
@@ -40,9 +38,9 @@ public class MusicGUI : MonoBehaviour
 		int line = 0;
 		// Over 20 tracks the list wraps into two columns, over 100 into three, each 560 pixels
 		// apart.
-		int maxX = mixer.mTracks.get_length() / 2;
-		int maxX1 = mixer.mTracks.get_length() / 3;
-		int maxX2 = mixer.mTracks.get_length() / 3 * 2;
+		int maxX = mixer.mTracks.Length / 2;
+		int maxX1 = mixer.mTracks.Length / 3;
+		int maxX2 = mixer.mTracks.Length / 3 * 2;
 		int baseTime = mixer.BaseTime();
 		int baseLength = mixer.BaseLength();
 		GUI.HorizontalSlider(new Rect(10, 250, 1000, 20), baseTime, 0, baseLength);
@@ -54,7 +52,7 @@ public class MusicGUI : MonoBehaviour
 				if (!source.isPlaying || !(mixer.volumes[playNum] > 0))
 					GUI.color = offColor;
 				AudioClip clip = source.clip;
-				GUI.Label(new Rect(yLine + 5, line * 20, 25, 20), RuntimeServices.op_Addition("|", playNum));
+				GUI.Label(new Rect(yLine + 5, line * 20, 25, 20), "|" + playNum);
 				// Toggling a track starts it at full volume or stops it with a fade.
 				bool isPlaying = GUI.Toggle(new Rect(yLine + 30, line * 20, 20, 20), source.isPlaying, string.Empty);
 				if (isPlaying != source.isPlaying)
@@ -77,7 +75,7 @@ public class MusicGUI : MonoBehaviour
 				// samples the offset is 50000.
 				if (floatLength < lengthDelay)
 				{
-					int span = (int)(Mathf.Floor(UnityBuiltins.parseFloat(lengthDelay) / UnityBuiltins.parseFloat(floatLength)));
+					int span = (int)Mathf.Floor((float)lengthDelay / floatLength);
 					lengthDelay -= span * floatLength;
 				}
 				int timeDelay = source.timeSamples - lengthDelay;
@@ -90,11 +88,11 @@ public class MusicGUI : MonoBehaviour
 				playNum++;
 				line++;
 				// Under 20 tracks everything stays in one column.
-				if (mixer.mTracks.get_length() < 20)
+				if (mixer.mTracks.Length < 20)
 				{
 					continue;
 				}
-				if (mixer.mTracks.get_length() < 100)
+				if (mixer.mTracks.Length < 100)
 				{
 					if (playNum == maxX)
 					{

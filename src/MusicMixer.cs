@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Keeps looping music layers locked to a shared sample clock so layers started at different
@@ -57,7 +56,7 @@ public class MusicMixer : MonoBehaviour
 	}
 	public virtual void Awake()
 	{
-		if (Extensions.get_length(mTracks) <= 0)
+		if (mTracks.Length <= 0)
 			CreateTracks();
 		else
 		{
@@ -96,7 +95,7 @@ public class MusicMixer : MonoBehaviour
 	public virtual void CreateTracks()
 	{
 		Debug.Log(" x x x x x x x x x x x x x CreateTracks for OLD music system ");
-		int num = Extensions.get_length(mClips);
+		int num = mClips.Length;
 		mTracks = new AudioSource[num];
 		playing = new bool[num];
 		volumes = new float[num];
@@ -132,7 +131,7 @@ public class MusicMixer : MonoBehaviour
 	}
 	public virtual void CollectTracks()
 	{
-		int num = Extensions.get_length(mTracks);
+		int num = mTracks.Length;
 		playing = new bool[num];
 		volumes = new float[num];
 		lengths = new int[num];
@@ -191,7 +190,7 @@ public class MusicMixer : MonoBehaviour
 		// clip gives 1000000 - 2*400000 = 200000.
 		if (num2 < num)
 		{
-			int num3 = (int)Mathf.Floor(UnityBuiltins.parseFloat(num) / UnityBuiltins.parseFloat(num2));
+			int num3 = (int)Mathf.Floor((float)num / num2);
 			num -= num3 * num2;
 		}
 		// A near-silent track can jump without an audible click, so it is repositioned exactly.
@@ -279,7 +278,7 @@ public class MusicMixer : MonoBehaviour
 	}
 	public virtual void StopFadingTracks()
 	{
-		for (int i = 0; i < Extensions.get_length(volumes); i++)
+		for (int i = 0; i < volumes.Length; i++)
 			if (fading[i])
 			{
 				fading[i] = false;
@@ -299,7 +298,7 @@ public class MusicMixer : MonoBehaviour
 	public virtual IEnumerator AddDummies(float delayTime)
 	{
 		yield return new WaitForSeconds(delayTime);
-		for (int i = 0; i < Extensions.get_length(mTracks); i++)
+		for (int i = 0; i < mTracks.Length; i++)
 		{
 			AudioSource audioSource = mTracks[i];
 			if (!audioSource)
@@ -329,7 +328,7 @@ public class MusicMixer : MonoBehaviour
 	public virtual void FadeOut(float delayTime, GameObject interfaceO, int exception, float thisFactor)
 	{
 		Debug.Log("MusicMixer FadeOut with exception " + exception + " and delay " + delayTime);
-		for (int i = 0; i < Extensions.get_length(fading); i++)
+		for (int i = 0; i < fading.Length; i++)
 			fading[i] = i != exception;
 		if ((bool)fadingInterfaceO && fadingInterfaceO != interfaceO)
 			UnityEngine.Object.Destroy(fadingInterfaceO);
@@ -355,7 +354,7 @@ public class MusicMixer : MonoBehaviour
 	}
 	public virtual void SyncBeat()
 	{
-		for (int i = 0; i < Extensions.get_length(mTracks); i++)
+		for (int i = 0; i < mTracks.Length; i++)
 			if (playing[i])
 				SyncTrack(i);
 	}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Drives the layered music from the arousal level: each of six steps adds a layer, and the layer
@@ -68,7 +67,7 @@ public class arousalMixer : MonoBehaviour
 	public virtual void Start()
 	{
 		mixerS = (MixerInterface)GetComponent(typeof(MixerInterface));
-		lastStep = Extensions.get_length(steps) - 1;
+		lastStep = steps.Length - 1;
 		ChangeState(0);
 	}
 	public virtual void Update()
@@ -117,7 +116,7 @@ public class arousalMixer : MonoBehaviour
 			val = Mathf.Clamp(arousal + (touches - 2f) * 0.2f, 0f, 1f);
 		touches = 0;
 		int i;
-		for (i = 0; i < Extensions.get_length(steps); i++)
+		for (i = 0; i < steps.Length; i++)
 		{
 			if (i == 0)
 				mixerS.SetVolume(firstID + i, 1f);

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class cameraControl : MonoBehaviour
@@ -705,7 +703,7 @@ public class cameraControl : MonoBehaviour
 	public virtual void JoystickTouches(Vector3[] currentTouches, Vector3[] allPositions, bool[] joyOn)
 	{
 		// The stick pointer farthest from zero is kept as the single joystick touch.
-		this.joysticksTouching = Extensions.get_length(currentTouches);
+		this.joysticksTouching = currentTouches.Length;
 		this.joystickOn = joysticksTouching > 0;
 		this.joystickTouches = new Vector3[joysticksTouching];
 		this.joystickTouches = currentTouches;
@@ -722,12 +720,12 @@ public class cameraControl : MonoBehaviour
 		this.joystickPositions = allPositions;
 		this.leftStickID = 0;
 		// Sticks 2 and 3 override 0 and 1 when they exist and are active.
-		if (Extensions.get_length(joystickPositions) > 2 && joyOn[2])
+		if (joystickPositions.Length > 2 && joyOn[2])
 		{
 			this.leftStickID = 2;
 		}
 		this.rightStickID = 1;
-		if (Extensions.get_length(joystickPositions) > 3 && joyOn[3])
+		if (joystickPositions.Length > 3 && joyOn[3])
 		{
 			this.rightStickID = 3;
 		}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Scales one column per flower and grows the current flower's column by its new delight.
@@ -36,7 +35,7 @@ public class columnScore : MonoBehaviour
         flowerID = thisID;
         myDelight = thisDelight;
         int index;
-        for (index = 1; index < Extensions.get_length(columnsT); index++)
+        for (index = 1; index < columnsT.Length; index++)
         {
             Transform transform = columnsT[index];
             float num = flowers[index];
@@ -86,7 +85,7 @@ public class columnScore : MonoBehaviour
             flag = ColorDome(flowerID, num4 * sizeFactor);
         }
         float serviceComplete = 1f;
-        for (int i = 1; i < Extensions.get_length(flowers); i++)
+        for (int i = 1; i < flowers.Length; i++)
         {
             if (i != flowerID)
             {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class createBuds : MonoBehaviour
@@ -46,13 +45,13 @@ public class createBuds : MonoBehaviour
 	{
 		Transform transform = ((Transform)((Component)Camera.main).GetComponent(typeof(Transform))).Find("Seed Target");
 		flowerID = thisID;
-		bool flag = Extensions.get_length(buds) == 0;
+		bool flag = buds.Length == 0;
 		if (flag)
-			buds = new GameObject[Extensions.get_length(budPos)];
-		budTouchS = new budTouch[Extensions.get_length(budPos)];
+			buds = new GameObject[budPos.Length];
+		budTouchS = new budTouch[budPos.Length];
 		if (myBudO)
 			budsT = myBudO.transform.parent;
-		for (int i = 0; i < Extensions.get_length(budPos); i++)
+		for (int i = 0; i < budPos.Length; i++)
 		{
 			GameObject gameObject = null;
 			if (flag)
@@ -80,7 +79,7 @@ public class createBuds : MonoBehaviour
 	{
 		if (!(factor < 0))
 		{
-			for (int i = 0; i < Extensions.get_length(buds); i++)
+			for (int i = 0; i < buds.Length; i++)
 			{
 				GameObject gameObject = buds[i];
 				bool flag = default(bool);
@@ -114,7 +113,7 @@ public class createBuds : MonoBehaviour
 		GameObject gameObject = null;
 		if (!(vec.magnitude <= 0))
 		{
-			for (int i = 0; i < Extensions.get_length(buds); i++)
+			for (int i = 0; i < buds.Length; i++)
 			{
 				bool flag = vec.x == (float)i;
 				if (!flag)
@@ -141,7 +140,7 @@ public class createBuds : MonoBehaviour
 	}
 	public virtual void Bounce(bool on)
 	{
-		for (int i = 0; i < Extensions.get_length(buds); i++)
+		for (int i = 0; i < buds.Length; i++)
 		{
 			GameObject gameObject = buds[i];
 			if (gameObject.activeSelf)

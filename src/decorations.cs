@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class decorations : MonoBehaviour
@@ -94,7 +93,7 @@ public class decorations : MonoBehaviour
 	{
 		// Stages past the end of the array add nothing; a stage's descendants are added to the
 		// movable list once per call.
-		int num = Extensions.get_length(stageDecorations);
+		int num = stageDecorations.Length;
 		if (thisStage < num)
 		{
 			stageDecorations[thisStage].SetActive(true);

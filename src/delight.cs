@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Accumulates delight from arousal, stroke straightness, petals and touch, once per second, and

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Fills garden meters by texture offset; each garden's state maps 0→-0.04 to 1→-0.4.
@@ -67,7 +66,7 @@ public class gardenScore : MonoBehaviour
 
     public virtual void ShowGardens(bool slowly)
     {
-        float num = Extensions.get_length(gardensR);
+        float num = gardensR.Length;
         gardenFill = new Vector2[(int)num];
         gardenFull = new Vector2[(int)num];
         // Index 0 is skipped, matching the other per-flower arrays.
@@ -81,7 +80,7 @@ public class gardenScore : MonoBehaviour
     public virtual void FillGardens(float timeFactor)
     {
         bool flag = true;
-        for (int i = 1; i < Extensions.get_length(gardensR); i++)
+        for (int i = 1; i < gardensR.Length; i++)
         {
             gardenFill[i] = Vector2.Lerp(gardenFill[i], gardenFull[i], timeFactor);
             float num = Vector2.Distance(gardenFill[i], gardenFull[i]);

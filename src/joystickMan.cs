@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class joystickMan : MonoBehaviour
@@ -33,7 +31,7 @@ public class joystickMan : MonoBehaviour
 	{
 		// A garden camera reference marks this scene as the garden.
 		inGarden = (bool)gardenS;
-		numberOfJoysticks = joystickS.get_length();
+		numberOfJoysticks = joystickS.Length;
 		joyOn = new bool[numberOfJoysticks];
 		joyPos = new Vector3[numberOfJoysticks];
 		screenMiddleX = Screen.width / 2f;
@@ -62,7 +60,7 @@ public class joystickMan : MonoBehaviour
 			Vector3 axis;
 			// Axis names are built as JoyHor0, JoyVer0 and so on, one pair per joystick in
 			// joystickS.
-			axis = new Vector3(Input.GetAxis(RuntimeServices.op_Addition("JoyHor", joyID)), 0, Input.GetAxis(RuntimeServices.op_Addition("JoyVer", joyID)));
+			axis = new Vector3(Input.GetAxis("JoyHor" + joyID), 0, Input.GetAxis("JoyVer" + joyID));
 			// The 100000 factor turns any nonzero axis into a large magnitude, so activeLimit
 			// mostly separates zero from nonzero.
 			bool joyAgain = ((axis * 100000).magnitude > activeLimit);
@@ -131,7 +129,7 @@ public class joystickMan : MonoBehaviour
 		else if (touchS)
 			touchS.JoystickTouches(joystickTouches, joyPos, joyOn);
 		if (cursorS)
-			cursorS.UsingJoystick((joystickTouches.get_length() > 0));
+			cursorS.UsingJoystick(joystickTouches.Length > 0);
 	}
 	
 	public virtual Vector3 ScreenAxis(Vector3 reachAxis)

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class joystickSelect : MonoBehaviour
@@ -57,7 +55,7 @@ public class joystickSelect : MonoBehaviour
 		newAxes = new Vector2(0, 0);
 		for (int i = 0; i < 4; i++)
 		{
-			newAxes = new Vector2(Input.GetAxis(RuntimeServices.op_Addition("JoyHor", i)), Input.GetAxis(RuntimeServices.op_Addition("JoyVer", i)));
+			newAxes = new Vector2(Input.GetAxis("JoyHor" + i), Input.GetAxis("JoyVer" + i));
 			if (!(newAxes.magnitude <= maxAxes.magnitude))
 				maxAxes = newAxes;
 		}
@@ -142,7 +140,7 @@ public class joystickSelect : MonoBehaviour
 	public virtual void SelectCurrentButton()
 	{
 		// Index 0 is skipped, so no renderer ever lights for the none selection.
-		for (int button = 1; button < buttonR.get_length(); button++)
+		for (int button = 1; button < buttonR.Length; button++)
 			buttonR[button].enabled = (currentButton == button);
 	}
 	

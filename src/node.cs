@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Forwards petal, touch and climax calls to the createBuds on the same object and may show a

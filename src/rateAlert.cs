@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Zooms a rating badge in to scale 7, then slides it back to scale 1 and hides it; everything

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Turns delight into 0–3 rings, lights ring objects, and plays ring and confetti effects.
@@ -49,7 +48,7 @@ public class rateScore : MonoBehaviour
         kissS.SetRate(newRate, climaxTime, thisID);
         int num = 1;
         int index;
-        for (index = 1; index < Extensions.get_length(rates); index++)
+        for (index = 1; index < rates.Length; index++)
         {
             int num2 = rates[index];
             for (int i = 1; i < 4; i++)

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class sparkles : MonoBehaviour
@@ -34,7 +33,7 @@ public class sparkles : MonoBehaviour
 	public virtual void Sparkle()
 	{
 		// Assumes StartSparkle has supplied a non-empty array; an empty or unset one fails here.
-		decorations decorationsS = allDecorationsS[UnityEngine.Random.Range(0, allDecorationsS.get_length())];
+		decorations decorationsS = allDecorationsS[UnityEngine.Random.Range(0, allDecorationsS.Length)];
 		if (decorationsS)
 		{
 			Transform decorationT = decorationsS.GetRandomDecoration();

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Shows one of two renderers for a special bud, or hides the object when the type is zero.
