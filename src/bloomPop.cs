@@ -16,7 +16,7 @@ public class bloomPop : MonoBehaviour
 	public virtual void PopNow()
 	{
 		StopAllCoroutines();
-		StartCoroutine_Auto(Pop(0f));
+		StartCoroutine(Pop(0f));
 	}
 
 	public virtual IEnumerator Pop(float delayTime)

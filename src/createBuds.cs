@@ -146,7 +146,7 @@ public class createBuds : MonoBehaviour
 			if (gameObject.activeSelf)
 			{
 				budTouch myTouch = budTouchS[i];
-				StartCoroutine_Auto(myTouch.Bounce(on));
+				StartCoroutine(myTouch.Bounce(on));
 			}
 		}
 	}

@@ -355,7 +355,7 @@ public class uiTapping : MonoBehaviour
 		SetSwitchButtons();
 		if ((bool)cameraS)
 		{
-			StartCoroutine_Auto(cameraS.SwitchView(topView));
+			StartCoroutine(cameraS.SwitchView(topView));
 		}
 		if ((bool)buttonS)
 		{

@@ -115,7 +115,7 @@ public class uiTitle : MonoBehaviour
 		}
 		if (fading)
 		{
-			StartCoroutine_Auto(FadeTitle());
+			StartCoroutine(FadeTitle());
 		}
 		if (flowerHinting && !(Time.time <= flowerHintTime))
 		{

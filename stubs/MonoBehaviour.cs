@@ -22,8 +22,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine r in StandIn.routines) if (ReferenceEquals(r.owner, this)) r.done = true;
