@@ -12,12 +12,12 @@ public class introText : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject textO = GameObject.Find("/__UI/Text");
-		if ((bool)textO)
+		if (textO)
 		{
 			speakS = (uiSpeak)textO.GetComponent(typeof(uiSpeak));
 		}
 		GameObject scoreO = GameObject.Find("/_Score");
-		if ((bool)scoreO)
+		if (scoreO)
 		{
 			scoreS = (showScore)scoreO.GetComponent(typeof(showScore));
 		}
@@ -39,7 +39,7 @@ public class introText : MonoBehaviour
 		string[] words = phrasesText.text.Split('\n')[0].Trim().Split('§');
 		string phrase = words[Mathf.Clamp(rate + 1, 1, words.Length - 1)];
 		Debug.Log("introText rate " + rate + ": " + phrase);
-		if ((bool)speakS)
+		if (speakS)
 		{
 			speakS.SpeakTextImmediately(phrase);
 		}

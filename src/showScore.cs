@@ -179,7 +179,7 @@ public class showScore : MonoBehaviour
 		mixerS.InitMusic(false);
 		musicS.GardenMusic(true, !newScore || newRate > 0);
 		// Back from a flower the title is gone, so nobody else starts play.
-		if (!(bool)titleS || !(bool)titleS.logoA || !titleS.logoA.gameObject.activeInHierarchy)
+		if (!titleS || !titleS.logoA || !titleS.logoA.gameObject.activeInHierarchy)
 		{
 			StartCoroutine(PlayLater(startDelay));
 		}
