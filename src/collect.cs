@@ -12,10 +12,10 @@ public class collect : MonoBehaviour
 
     public virtual void Start()
     {
-        GameObject gameObject = GameObject.Find("/__UI");
-        if ((bool)gameObject)
+        GameObject uiO = GameObject.Find("/__UI");
+        if (uiO)
         {
-            scoreS = (uiScore)gameObject.GetComponent(typeof(uiScore));
+            scoreS = (uiScore)uiO.GetComponent(typeof(uiScore));
         }
         else
         {
@@ -35,7 +35,7 @@ public class collect : MonoBehaviour
     public virtual void SendScore()
     {
         // Counting still works without a UI; only the display is skipped.
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.ShowScore(seeds);
         }

@@ -31,10 +31,10 @@ public class delight : MonoBehaviour
     {
         climaxTime = 0f;
         es = 0f;
-        GameObject gameObject = GameObject.Find("/__UI/Score Display/Pulsing Score/ui/score_fill");
-        if ((bool)gameObject)
+        GameObject fillO = GameObject.Find("/__UI/Score Display/Pulsing Score/ui/score_fill");
+        if (fillO)
         {
-            scoreMat = gameObject.renderer.sharedMaterial;
+            scoreMat = fillO.renderer.sharedMaterial;
             SetScoreMat(Vector2.zero);
         }
         FindUI();
@@ -64,7 +64,7 @@ public class delight : MonoBehaviour
         // e.g. 15 * 3 = 45.
         highScore = ((!(rate > 0f)) ? (-1f) : (difficultyFactor * (rate + 1f)));
         FindUI();
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.StoredDelight(flower);
         }
@@ -77,15 +77,15 @@ public class delight : MonoBehaviour
     public virtual void StoreDelight()
     {
         float[] arousalAndTouch = arousalS.GetArousalAndTouch();
-        float num = arousalAndTouch[0];
+        float arousalLevel = arousalAndTouch[0];
         touchIntensity = arousalAndTouch[1];
-        float num2 = arousalVectorS.GetStraightness();
+        float straightness = arousalVectorS.GetStraightness();
         // Any zero factor adds nothing this second.
-        float num3 = num * num2 * petalFactor * touchIntensity;
-        es += num3;
-        if ((bool)speakS)
+        float delightStep = arousalLevel * straightness * petalFactor * touchIntensity;
+        es += delightStep;
+        if (speakS)
         {
-            speakS.DelightStepIs(num3);
+            speakS.DelightStepIs(delightStep);
         }
         // The high-score response fires only once per flower.
         if (!(highScore <= 0f) && !(es <= highScore) && !highScoreExceeded)
@@ -95,10 +95,10 @@ public class delight : MonoBehaviour
         }
         // Fill reaches 1 at three times the difficulty, e.g. es 45 at difficulty 15; offset runs
         // to -0.5.
-        float num4 = es / Mathf.Max(difficultyFactor, 15f) / 3f;
-        if (num4 != matFactor)
+        float fill = es / Mathf.Max(difficultyFactor, 15f) / 3f;
+        if (fill != matFactor)
         {
-            matFactor = num4;
+            matFactor = fill;
             ShowScore();
         }
     }
@@ -111,7 +111,7 @@ public class delight : MonoBehaviour
 
     public virtual void SetScoreMat(Vector2 offset)
     {
-        if ((bool)scoreMat)
+        if (scoreMat)
         {
             scoreMat.mainTextureOffset = offset;
         }
@@ -119,25 +119,25 @@ public class delight : MonoBehaviour
 
     public virtual void FindUI()
     {
-        GameObject gameObject = GameObject.Find("/__UI");
-        if ((bool)gameObject)
+        GameObject uiO = GameObject.Find("/__UI");
+        if (uiO)
         {
-            scoreS = (uiScore)gameObject.GetComponent(typeof(uiScore));
+            scoreS = (uiScore)uiO.GetComponent(typeof(uiScore));
         }
-        GameObject gameObject2 = GameObject.Find("/__UI/Text");
-        if ((bool)gameObject2)
+        GameObject textO = GameObject.Find("/__UI/Text");
+        if (textO)
         {
-            speakS = (uiSpeak)gameObject2.GetComponent(typeof(uiSpeak));
+            speakS = (uiSpeak)textO.GetComponent(typeof(uiSpeak));
         }
     }
 
     public virtual void StageChange(int stageNum)
     {
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.StageChange(stageNum);
         }
-        if ((bool)arousalS)
+        if (arousalS)
         {
             arousalS.StageIs(stageNum);
         }
@@ -150,7 +150,7 @@ public class delight : MonoBehaviour
         {
             FindUI();
         }
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.ShowDelight(es, difficultyFactor);
         }
@@ -158,7 +158,7 @@ public class delight : MonoBehaviour
 
     public virtual void ShowClimax(float climax)
     {
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.ShowClimax(climax);
         }
@@ -187,7 +187,7 @@ public class delight : MonoBehaviour
     {
         CountClimaxTime(on);
         arousalFull = on;
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.Arousal(on);
         }
@@ -200,7 +200,7 @@ public class delight : MonoBehaviour
         // Climax start ends the timed interval and its end starts a new one, the opposite of
         // Arousal.
         CountClimaxTime(!on);
-        if ((bool)scoreS)
+        if (scoreS)
         {
             scoreS.Climax(on);
         }

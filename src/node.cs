@@ -44,7 +44,7 @@ public class node : MonoBehaviour
         {
             superType = UnityEngine.Random.Range(1, 3);
         }
-        if ((bool)superBudS)
+        if (superBudS)
         {
             superBudS.Init(superType);
         }

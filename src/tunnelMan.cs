@@ -51,7 +51,7 @@ public class tunnelMan : MonoBehaviour
     /// </summary>
     public virtual float GetFlowerOpen (){
         float tunnelOpenness = 0 ;
-        if((bool)nodeS){
+        if(nodeS){
             tunnelOpenness = nodeS.GetFlowerOpen() ;
         }
         // Listeners get the same value that is returned, so callers and components agree.
