@@ -22,10 +22,8 @@ public class decorations : MonoBehaviour
 	public virtual void Start()
 	{
 		moving = false;
-		GameObject[] array = stageDecorations;
-		int i = 0;
-		for (int num = ((System.Array)array).Length; i < num; i++)
-			array[i].SetActive(false);
+		foreach (GameObject stageO in stageDecorations)
+			stageO.SetActive(false);
 		CollectDecorations();
 	}
 	public virtual void Update()
@@ -50,23 +48,18 @@ public class decorations : MonoBehaviour
 	public virtual void CollectDecorations()
 	{
 		// The first entry is decorationsT itself, which is skipped so only its descendants move.
-		Transform[] componentsInChildren = ((Component)decorationsT).GetComponentsInChildren<Transform>();
+		Transform[] componentsInChildren = decorationsT.GetComponentsInChildren<Transform>();
 		decorationList = new List<Transform>();
 		decorationTargets = new List<Vector3>();
-		int num = 0;
-		int i = 0;
-		Transform[] array = componentsInChildren;
-		int num2 = ((System.Array)array).Length;
-		while (i < num2)
+		int childIndex = 0;
+		foreach (Transform item in componentsInChildren)
 		{
-			Transform item = array[i];
-			if (num > 0)
+			if (childIndex > 0)
 			{
 				decorationList.Add(item);
 				decorationTargets.Add(Vector3.zero);
 			}
-			num++;
-			i++;
+			childIndex++;
 		}
 		numberOfDecorations = decorationList.Count;
 	}
@@ -74,44 +67,37 @@ public class decorations : MonoBehaviour
 	{
 		// The same decoration can be picked again; it then appears twice in the moving list and
 		// moves twice as fast.
-		int num = UnityEngine.Random.Range(0, numberOfDecorations);
-		movingDecorations.Add(num);
+		int picked = UnityEngine.Random.Range(0, numberOfDecorations);
+		movingDecorations.Add(picked);
 		numberOfMovingDecorations++;
-		decorationTargets[num] = new Vector3(UnityEngine.Random.Range(-5f, 5f), 0f, UnityEngine.Random.Range(-5f, 5f));
+		decorationTargets[picked] = new Vector3(UnityEngine.Random.Range(-5f, 5f), 0f, UnityEngine.Random.Range(-5f, 5f));
 	}
 	public virtual void MoveDecorations()
 	{
 		for (int i = 0; i < numberOfMovingDecorations; i++)
 		{
-			int num = movingDecorations[i];
-			Transform transform = decorationList[num];
-			Vector3 vector = decorationTargets[num];
-			transform.Translate(vector * Time.deltaTime);
+			int decorationIndex = movingDecorations[i];
+			Transform decorationT = decorationList[decorationIndex];
+			decorationT.Translate(decorationTargets[decorationIndex] * Time.deltaTime);
 		}
 	}
 	public virtual void StageSet(int thisStage)
 	{
 		// Stages past the end of the array add nothing; a stage's descendants are added to the
 		// movable list once per call.
-		int num = stageDecorations.Length;
-		if (thisStage < num)
+		if (thisStage < stageDecorations.Length)
 		{
 			stageDecorations[thisStage].SetActive(true);
 			Transform stageT = stageDecorations[thisStage].transform;
-			int num2 = 0;
-			int i = 0;
-			Transform[] componentsInChildren = ((Component)stageT).GetComponentsInChildren<Transform>();
-			int num3 = ((System.Array)componentsInChildren).Length;
-			while (i < num3)
+			int childIndex = 0;
+			foreach (Transform item in stageT.GetComponentsInChildren<Transform>())
 			{
-				Transform item = componentsInChildren[i];
-				if (num2 > 0)
+				if (childIndex > 0)
 				{
 					decorationList.Add(item);
 					decorationTargets.Add(Vector3.zero);
 				}
-				num2++;
-				i++;
+				childIndex++;
 			}
 			numberOfDecorations = decorationList.Count;
 		}
