@@ -56,15 +56,13 @@ public class reachFocus : MonoBehaviour
 		ySize = 1.5f + mySize - bump * 2;
 		}
 		foreach(Transform xt in focusT){
-			float xpos = xSize;
 			Vector3 tempX = xt.localPosition;
-			tempX.z = xpos;
+			tempX.z = xSize;
 			xt.localPosition = tempX;
 		}
 		foreach(Transform yt in raysT){
-			float ypos = ySize;
 			Vector3 tempY = yt.localPosition;
-			tempY.z = ypos;
+			tempY.z = ySize;
 			yt.localPosition = tempY;
 		}
 	}

@@ -36,10 +36,10 @@ public class travel : MonoBehaviour
 	
 	public virtual void Data(float fraction)
 	{
-		Vector3 vector = Vector3.Lerp(startPos, nextPos, fraction);
+		Vector3 pathPos = Vector3.Lerp(startPos, nextPos, fraction);
 		// Moves at 100 times deltaTime, so it reaches the target within a frame at normal rates
 		// and only smooths spikes.
-		this.myPosition = Vector3.Lerp(myPosition, vector, Time.deltaTime * 100f);
+		this.myPosition = Vector3.Lerp(myPosition, pathPos, Time.deltaTime * 100f);
 		myT.position = myPosition;
 		// Rotates the parent rig, with the up vector blended too so rolls interpolate.
 		cameraManT.LookAt(Vector3.Lerp(lookPos, lookNextPos, fraction), Vector3.Lerp(lookUp, lookNextUp, fraction));

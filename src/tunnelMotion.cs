@@ -62,9 +62,9 @@ public class tunnelMotion : MonoBehaviour
     }
 
     public virtual void  MoveNodes (){
-        float moveTime = 0.075f ;
+        float stepTime = 0.075f ;
         // Eases 15% toward the target per step.
-        intensity = Mathf.Lerp(intensity, intensityTarget, moveTime * 2);
+        intensity = Mathf.Lerp(intensity, intensityTarget, stepTime * 2);
 
         float timeFactor = Time.time * 2 ;
         for(int i = 0 ; i < numberOfNodes ; i++){
@@ -75,7 +75,7 @@ public class tunnelMotion : MonoBehaviour
 
         // The target drops by 0.075 per step down to nullIntensity; from 2.0 that takes about 27
         // steps, roughly two seconds.
-        intensityTarget = Mathf.Max (intensityTarget - moveTime, nullIntensity);
+        intensityTarget = Mathf.Max (intensityTarget - stepTime, nullIntensity);
     }
 
     public virtual void  StartMoving (){

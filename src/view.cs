@@ -37,7 +37,6 @@ public class view : MonoBehaviour
         targetView = viewV[0];
         currentView = targetView;
         SetView(currentView);
-        return;
     }
 
     public virtual void Update()
@@ -56,7 +55,6 @@ public class view : MonoBehaviour
         }
         if (climax)
             SpinCamera();
-        return;
     }
 
     public virtual void Shape(int stage)
@@ -64,7 +62,6 @@ public class view : MonoBehaviour
         currentStage = stage;
         targetView = viewV[stage];
         changeView = true;
-        return;
     }
 
     public virtual void ChangeView()
@@ -75,7 +72,6 @@ public class view : MonoBehaviour
         // distance threshold ends it.
         if (!(Vector3.Distance(currentView, targetView) >= 0.1f))
             changeView = false;
-        return;
     }
 
     public virtual void ShockView()
@@ -88,18 +84,15 @@ public class view : MonoBehaviour
         // a +15 target is reached in three steps (60 -> 75 ends at 75).
         if (!(currentView.x < targetView.x))
             shockView = false;
-        return;
     }
 
     public virtual void SetView(Vector3 viewVector)
     {
         myCam.fieldOfView = viewVector.x;
-        float num = viewVector.y;
         Vector3 localPosition = camT.localPosition;
-        localPosition.z = num;
+        localPosition.z = viewVector.y;
         camT.localPosition = localPosition;
         RenderSettings.fogStartDistance = viewVector.z;
-        return;
     }
 
     public virtual void SpinCamera()
@@ -111,7 +104,6 @@ public class view : MonoBehaviour
             spin = Mathf.Lerp(spin, spinSpeed * Time.deltaTime, Time.deltaTime * 0.25f);
             camT.Rotate(new Vector3(0, 0, spin));
         }
-        return;
     }
 
     public virtual void Arousal(bool on)
@@ -132,7 +124,6 @@ public class view : MonoBehaviour
             changeView = true;
             shockView = false;
         }
-        return;
     }
 
     public virtual void Climax(bool on)
@@ -143,6 +134,5 @@ public class view : MonoBehaviour
         if (!(UnityEngine.Random.value >= 0.5f))
             spinSpeed *= -1f;
         climax = on;
-        return;
     }
 }
