@@ -152,31 +152,31 @@ public class bigButton : MonoBehaviour
 		cameraS.StopControl();
 		scoreS.StopZoom();
 		StartButt(false);
-		GameObject gameObject = GameObject.Find("/__UI");
+		GameObject uiO = GameObject.Find("/__UI");
 		uiDisplay uiDisplay = default(uiDisplay);
-		if ((bool)gameObject)
+		if (uiO)
 		{
-			uiDisplay = (uiDisplay)gameObject.GetComponent(typeof(uiDisplay));
+			uiDisplay = (uiDisplay)uiO.GetComponent(typeof(uiDisplay));
 		}
 		else
 		{
 			Debug.Log("bigButton could not find uiDisplay");
 		}
-		if ((bool)uiDisplay)
+		if (uiDisplay)
 		{
 			uiDisplay.EnterFlower();
 		}
-		GameObject gameObject2 = GameObject.Find("/__UI/_input");
+		GameObject inputO = GameObject.Find("/__UI/_input");
 		cursor cursor = default(cursor);
-		if ((bool)gameObject2)
+		if (inputO)
 		{
-			cursor = (cursor)gameObject2.GetComponent(typeof(cursor));
+			cursor = (cursor)inputO.GetComponent(typeof(cursor));
 		}
 		else
 		{
 			Debug.Log("bigButton did not find cursor");
 		}
-		if ((bool)cursor)
+		if (cursor)
 		{
 			cursor.ShowCursor(false);
 		}
