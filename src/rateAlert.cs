@@ -72,11 +72,9 @@ public class rateAlert : MonoBehaviour
 
     public virtual void HideAll()
     {
-        int index = 0;
-        Renderer[] array = ratesR;
-        for (int length = array.Length; index < length; index++)
+        foreach (Renderer r in ratesR)
         {
-            array[index].enabled = false;
+            r.enabled = false;
         }
     }
 
