@@ -34,12 +34,10 @@ public class columnScore : MonoBehaviour
     {
         flowerID = thisID;
         myDelight = thisDelight;
-        int index;
-        for (index = 1; index < columnsT.Length; index++)
+        for (int index = 1; index < columnsT.Length; index++)
         {
-            Transform transform = columnsT[index];
-            float num = flowers[index];
-            float num2 = num * sizeFactor;
+            Transform columnT = columnsT[index];
+            float num2 = flowers[index] * sizeFactor;
             // Height is state * 0.5, capped at 13, so a state of 26 or more fills a column.
             float num3 = Mathf.Min(num2, maxColumnsSize);
             if (!(num2 > 0))
@@ -47,13 +45,12 @@ public class columnScore : MonoBehaviour
                 // A zero z scale is avoided with a tiny value; renderers are hidden so the empty
                 // column is not seen.
                 num3 = 0.0001f;
-                Renderer[] componentsInChildren = transform.GetComponentsInChildren<Renderer>(true);
-                foreach (Renderer r in componentsInChildren)
+                foreach (Renderer r in columnT.GetComponentsInChildren<Renderer>(true))
                 {
                     r.enabled = false;
                 }
             }
-            transform.localScale = new Vector3(1f, 1f, num3);
+            columnT.localScale = new Vector3(1f, 1f, num3);
             ColorDome(index, num3);
         }
         float num4 = -1f;
@@ -66,16 +63,15 @@ public class columnScore : MonoBehaviour
             thisColumnT = columnsT[flowerID];
             // The growth piece is a copy stacked on top of the existing column at its current z
             // height.
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(thisColumnT.gameObject, thisColumnT.position, thisColumnT.rotation);
-            partT = gameObject.transform;
+            GameObject partO = (GameObject)UnityEngine.Object.Instantiate(thisColumnT.gameObject, thisColumnT.position, thisColumnT.rotation);
+            partT = partO.transform;
             partT.parent = thisColumnT.parent;
             float z = thisColumnT.localScale.z;
             partT.localPosition = new Vector3(thisColumnT.localPosition.x, thisColumnT.localPosition.y, z);
             // Starts flat; Timer scales it up towards scaleTarget.
             partT.localScale = new Vector3(1f, 1f, 0f);
-            gameObject.renderer.material.mainTextureOffset = new Vector2(0f, -0.01f);
-            Renderer[] componentsInChildren2 = partT.GetComponentsInChildren<Renderer>(true);
-            foreach (Renderer r in componentsInChildren2)
+            partO.renderer.material.mainTextureOffset = new Vector2(0f, -0.01f);
+            foreach (Renderer r in partT.GetComponentsInChildren<Renderer>(true))
             {
                 r.enabled = true;
             }
@@ -89,8 +85,7 @@ public class columnScore : MonoBehaviour
         {
             if (i != flowerID)
             {
-                float num6 = flowers[i];
-                if (!(num6 >= maxColumnsSize / sizeFactor))
+                if (!(flowers[i] >= maxColumnsSize / sizeFactor))
                 {
                     serviceComplete = 0f;
                 }
@@ -123,7 +118,7 @@ public class columnScore : MonoBehaviour
     public virtual void Timer(float factor, bool moveCam)
     {
         // partT is null until Data grows a column; the camera then drops to zero.
-        if ((bool)partT && partT != null)
+        if (partT && partT != null)
         {
             float num = Mathf.Lerp(0f, scaleTarget, factor);
             partT.localScale = new Vector3(1f, 1f, num);
