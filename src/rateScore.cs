@@ -46,22 +46,20 @@ public class rateScore : MonoBehaviour
         introS.SetRate(newRate);
         kissS = (kissScore)GetComponent(typeof(kissScore));
         kissS.SetRate(newRate, climaxTime, thisID);
-        int num = 1;
-        int index;
-        for (index = 1; index < rates.Length; index++)
+        int allComplete = 1;
+        for (int index = 1; index < rates.Length; index++)
         {
-            int num2 = rates[index];
+            int rate = rates[index];
             for (int i = 1; i < 4; i++)
             {
                 // Ring objects are named by path, flower number and ring number, e.g. Ring + 2 + 3
                 // gives Ring23.
-                string text = ringPath + index + i;
-                GameObject.Find(text).renderer.enabled = num2 >= i;
+                GameObject.Find(ringPath + index + i).renderer.enabled = rate >= i;
             }
             // This flower's old rate is ignored; its new rate decides below.
-            if (index != flowerID && num2 < 3)
+            if (index != flowerID && rate < 3)
             {
-                num = 0;
+                allComplete = 0;
             }
         }
         if (newScore)
@@ -69,34 +67,34 @@ public class rateScore : MonoBehaviour
             GenerateTextPos();
             camFrameR.material.mainTextureOffset = frameTexPos[flowerID];
         }
-        int num3 = 0;
+        int newlyComplete = 0;
         // Already at 3: the all-complete flag stays as found from the others, and nothing counts
         // as newly reached.
         if (thisRate < 3)
         {
             if (newRate < 3)
             {
-                num = 0;
+                allComplete = 0;
             }
             else
             {
-                num3 = 1;
+                newlyComplete = 1;
             }
         }
-        return new int[3] { newRate, num, num3 };
+        return new int[3] { newRate, allComplete, newlyComplete };
     }
 
     public virtual void GenerateTextPos()
     {
         // Fills entries 1–12 as a 4×3 grid of quarter-width, third-height cells; frameTexPos needs
         // at least 13 entries.
-        int num = 1;
-        for (float num2 = 0f; num2 < 3f; num2 += 1f)
+        int frameIndex = 1;
+        for (float row = 0f; row < 3f; row += 1f)
         {
-            for (float num3 = 0f; num3 < 4f; num3 += 1f)
+            for (float col = 0f; col < 4f; col += 1f)
             {
-                frameTexPos[num] = new Vector2(0.25f * num3, -0.01f - 0.3333f * num2);
-                num++;
+                frameTexPos[frameIndex] = new Vector2(0.25f * col, -0.01f - 0.3333f * row);
+                frameIndex++;
             }
         }
     }
@@ -139,36 +137,33 @@ public class rateScore : MonoBehaviour
     public virtual void MakeRate(string rateID)
     {
         // Copies this flower's ring to the camera holder and also lights the original.
-        GameObject gameObject = GameObject.Find(ringPath + flowerID + rateID);
-        GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(gameObject);
-        Transform transform = gameObject2.transform;
-        transform.parent = camRateScoreT;
-        transform.localPosition = Vector3.zero;
-        transform.localEulerAngles = Vector3.zero;
-        gameObject2.renderer.enabled = true;
-        gameObject.renderer.enabled = true;
+        GameObject ringO = GameObject.Find(ringPath + flowerID + rateID);
+        GameObject copyO = (GameObject)UnityEngine.Object.Instantiate(ringO);
+        Transform copyT = copyO.transform;
+        copyT.parent = camRateScoreT;
+        copyT.localPosition = Vector3.zero;
+        copyT.localEulerAngles = Vector3.zero;
+        copyO.renderer.enabled = true;
+        ringO.renderer.enabled = true;
         soundS.PlayRate();
         confetti.Emit(30);
     }
 
     public virtual void ShowConfetti()
     {
-        Transform transform = confetti.transform;
-        transform.parent = camRateScoreT;
-        transform.localPosition = new Vector3(0f, 0f, 1f);
-        transform.localEulerAngles = Vector3.zero;
+        Transform confettiT = confetti.transform;
+        confettiT.parent = camRateScoreT;
+        confettiT.localPosition = new Vector3(0f, 0f, 1f);
+        confettiT.localEulerAngles = Vector3.zero;
         confettiDone = true;
     }
 
     public virtual void RemoveRateObjects()
     {
-        Renderer[] componentsInChildren = camRateScoreT.GetComponentsInChildren<Renderer>();
-        int index = 0;
-        Renderer[] array = componentsInChildren;
-        for (int length = array.Length; index < length; index++)
+        foreach (Renderer r in camRateScoreT.GetComponentsInChildren<Renderer>())
         {
             // Only the renderer named frame_Heart stays visible.
-            array[index].enabled = array[index].name == "frame_Heart";
+            r.enabled = r.name == "frame_Heart";
         }
     }
 
@@ -176,8 +171,7 @@ public class rateScore : MonoBehaviour
     {
         for (int i = 1; i < 4; i++)
         {
-            string text = ringPath + flowerID + i;
-            GameObject.Find(text).renderer.enabled = true;
+            GameObject.Find(ringPath + flowerID + i).renderer.enabled = true;
         }
     }
 
