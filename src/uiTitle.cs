@@ -70,13 +70,13 @@ public class uiTitle : MonoBehaviour
 				scoreO = GameObject.Find("/_Score");
 				StartGardens();
 				hintR.enabled = false;
-				string[] array = phrasesText.text.Split("\n"[0]);
-				hints = array[14].Split("§"[0]);
-				if ((bool)scoreO)
+				string[] lines = phrasesText.text.Split("\n"[0]);
+				hints = lines[14].Split("§"[0]);
+				if (scoreO)
 				{
 					scoreS = (showScore)scoreO.GetComponent(typeof(showScore));
 				}
-				if ((bool)scoreS && scoreS.GetLastUnlocked() == 1)
+				if (scoreS && scoreS.GetLastUnlocked() == 1)
 				{
 					flowerHinting = true;
 					flowerHintTime = Time.time + 5f;
@@ -104,11 +104,9 @@ public class uiTitle : MonoBehaviour
 		{
 			if (logoA.animation["open"].time > 2f)
 			{
-				Renderer[] array2 = hideR;
-				int i = 0;
-				for (int length = array2.Length; i < length; i++)
+				foreach (Renderer hiddenR in hideR)
 				{
-					array2[i].enabled = false;
+					hiddenR.enabled = false;
 				}
 				hiding = false;
 			}
@@ -152,21 +150,21 @@ public class uiTitle : MonoBehaviour
 
 	public virtual void StartGardens()
 	{
-		gardenScore gardenScore = null;
-		if ((bool)scoreO)
+		gardenScore gardenS = null;
+		if (scoreO)
 		{
-			gardenScore = (gardenScore)scoreO.GetComponent(typeof(gardenScore));
+			gardenS = (gardenScore)scoreO.GetComponent(typeof(gardenScore));
 		}
-		if ((bool)gardenScore)
+		if (gardenS)
 		{
-			gardenScore.ShowGardens(true);
+			gardenS.ShowGardens(true);
 		}
 	}
 
 	public virtual IEnumerator StartPlay(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
-		if ((bool)scoreS)
+		if (scoreS)
 		{
 			scoreS.StartPlay();
 		}
@@ -195,8 +193,7 @@ public class uiTitle : MonoBehaviour
 	public virtual void FlowerHint()
 	{
 		speakS.InitHintText();
-		string text = hints[UnityEngine.Random.Range(1, hints.Length)];
-		speakS.SpeakTextImmediately(text);
+		speakS.SpeakTextImmediately(hints[UnityEngine.Random.Range(1, hints.Length)]);
 	}
 
 	public virtual void StopHinting()
