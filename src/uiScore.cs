@@ -102,9 +102,8 @@ public class uiScore : MonoBehaviour
             ShowDelight(0, 666);
             ShowClimax(0);
             failed = false;
-            int alpha = 0;
             Color color = blushMat.color;
-            color.a = alpha;
+            color.a = 0;
             blushMat.color = color;
             return;
         }
@@ -234,8 +233,7 @@ public class uiScore : MonoBehaviour
     {
         // Alpha pulses between myBase and myBase + myIntensity, i.e. 0 to 0.5 with the defaults,
         // at 4 radians per second.
-        float newAlpha = myBase + (Mathf.Sin(Time.time * mySpeed) + 1f) * 0.5f * myIntensity;
-        float blushAlpha = newAlpha;
+        float blushAlpha = myBase + (Mathf.Sin(Time.time * mySpeed) + 1f) * 0.5f * myIntensity;
         Color color = blushMat.color;
         color.a = blushAlpha;
         blushMat.color = color;

@@ -256,12 +256,8 @@ public class uiSpeak : MonoBehaviour
 
     public virtual void SetUiColor()
     {
-        Material material;
-        int i = 0;
-        Material[] materials = uiMats;
-        for (int count = materials.Length; i < count; i++)
+        foreach (Material material in uiMats)
         {
-            material = materials[i];
             material.color = uiColor;
         }
 
