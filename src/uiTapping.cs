@@ -72,37 +72,37 @@ public class uiTapping : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = GameObject.Find("/Camera Base");
-		if ((bool)gameObject)
+		GameObject cameraBaseO = GameObject.Find("/Camera Base");
+		if (cameraBaseO)
 		{
-			cameraS = (cameraControl)gameObject.GetComponent(typeof(cameraControl));
+			cameraS = (cameraControl)cameraBaseO.GetComponent(typeof(cameraControl));
 		}
 		else
 		{
 			Debug.Log("uiTapping did not find /Camera Base");
 		}
-		GameObject gameObject2 = GameObject.Find("/Buttons");
-		if ((bool)gameObject2)
+		GameObject buttonsO = GameObject.Find("/Buttons");
+		if (buttonsO)
 		{
-			buttonS = (bigButton)gameObject2.GetComponent(typeof(bigButton));
+			buttonS = (bigButton)buttonsO.GetComponent(typeof(bigButton));
 		}
 		else
 		{
 			Debug.Log("uiTapping did not find /Buttons");
 		}
-		GameObject gameObject3 = GameObject.Find("/Text");
-		if ((bool)gameObject3)
+		GameObject textO = GameObject.Find("/Text");
+		if (textO)
 		{
-			introS = (introText)gameObject3.GetComponent(typeof(introText));
+			introS = (introText)textO.GetComponent(typeof(introText));
 		}
 		else
 		{
 			Debug.Log("uiTapping did not find /Text");
 		}
-		GameObject gameObject4 = GameObject.Find("/_Score");
-		if ((bool)gameObject4)
+		GameObject scoreO = GameObject.Find("/_Score");
+		if (scoreO)
 		{
-			scoreS = (showScore)gameObject4.GetComponent(typeof(showScore));
+			scoreS = (showScore)scoreO.GetComponent(typeof(showScore));
 		}
 		else
 		{
@@ -115,14 +115,14 @@ public class uiTapping : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			Vector2 vector = default(Vector2);
+			Vector2 touchPos = default(Vector2);
 			bool began = false;
 			if (Input.touchCount == 1)
 			{
 				Touch touch = Input.GetTouch(0);
 				if (touch.phase == TouchPhase.Began)
 				{
-					vector = touch.position;
+					touchPos = touch.position;
 					began = true;
 				}
 			}
@@ -130,16 +130,16 @@ public class uiTapping : MonoBehaviour
 			{
 				for (int i = 0; i < Input.touchCount; i++)
 				{
-					Touch touch2 = Input.GetTouch(i);
-					if (touch2.phase == TouchPhase.Began)
+					Touch touch = Input.GetTouch(i);
+					if (touch.phase == TouchPhase.Began)
 					{
-						vector = touch2.position;
+						touchPos = touch.position;
 						began = true;
 					}
 				}
 			}
 			if (began)
-				SelectFrame(new Vector3(vector.x, vector.y, 0f));
+				SelectFrame(new Vector3(touchPos.x, touchPos.y, 0f));
 		}
 		else if (Input.GetMouseButtonDown(0))
 		{
@@ -149,8 +149,8 @@ public class uiTapping : MonoBehaviour
 
 	public virtual void SelectFrame(Vector3 screenPos)
 	{
-		RaycastHit hit = default(RaycastHit);
-		if (Physics.Raycast(uiCam.ScreenPointToRay(screenPos), out hit, 3f, (int)uiMask))
+		RaycastHit hit;
+		if (Physics.Raycast(uiCam.ScreenPointToRay(screenPos), out hit, 3f, uiMask))
 		{
 			ClickOn(hit.transform.name);
 		}
@@ -159,8 +159,7 @@ public class uiTapping : MonoBehaviour
 	public virtual void ClickOn(string buttonName)
 	{
 		bool paused = configS.IsPaused();
-		string text = buttonName;
-		switch (text)
+		switch (buttonName)
 		{
 		case "Pause Button":
 		{
@@ -333,17 +332,17 @@ public class uiTapping : MonoBehaviour
 
 	public virtual void NextTapped()
 	{
-		if (gardenState == 1 && (bool)introS)
+		if (gardenState == 1 && introS)
 		{
 			introS.StartScore();
 			gardenState++;
 		}
-		else if (gardenState == 2 && (bool)scoreS)
+		else if (gardenState == 2 && scoreS)
 		{
 			scoreS.ShowCurrent();
 			gardenState++;
 		}
-		else if ((bool)buttonS)
+		else if (buttonS)
 		{
 			buttonS.ButtonEnter();
 		}
@@ -353,11 +352,11 @@ public class uiTapping : MonoBehaviour
 	{
 		topView = topViewR.enabled;
 		SetSwitchButtons();
-		if ((bool)cameraS)
+		if (cameraS)
 		{
 			StartCoroutine(cameraS.SwitchView(topView));
 		}
-		if ((bool)buttonS)
+		if (buttonS)
 		{
 			buttonS.SwitchView(topView);
 		}
@@ -366,7 +365,7 @@ public class uiTapping : MonoBehaviour
 
 	public virtual void MenuTapped()
 	{
-		if ((bool)buttonS)
+		if (buttonS)
 		{
 			buttonS.ShowMenu(true);
 		}
@@ -386,7 +385,7 @@ public class uiTapping : MonoBehaviour
 	public virtual void PauseGame(bool on)
 	{
 		gamePaused = on;
-		if ((bool)visibilityS)
+		if (visibilityS)
 		{
 			visibilityS.ShowPauseHideResume(!on);
 		}
@@ -394,13 +393,13 @@ public class uiTapping : MonoBehaviour
 
 	public virtual void SkipToGarden()
 	{
-		GameObject gameObject = GameObject.Find("/Touching");
-		if ((bool)gameObject)
+		GameObject touchingO = GameObject.Find("/Touching");
+		if (touchingO)
 		{
-			arousal arousal = (arousal)gameObject.GetComponent(typeof(arousal));
-			if ((bool)arousal)
+			arousal arousalS = (arousal)touchingO.GetComponent(typeof(arousal));
+			if (arousalS)
 			{
-				arousal.SkipToGarden();
+				arousalS.SkipToGarden();
 			}
 			visibilityS.SkipToGarden();
 		}
