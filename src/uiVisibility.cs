@@ -137,7 +137,7 @@ public class uiVisibility : MonoBehaviour
 
 	public virtual void InitVisibility()
 	{
-		if ((bool)tapS)
+		if (tapS)
 		{
 			tapS.NextButtonVisible(true);
 			tapS.InTopView(inGarden);
@@ -181,18 +181,17 @@ public class uiVisibility : MonoBehaviour
 	public virtual void ShowPauseButton(bool on)
 	{
 		pauseButtonVisible = on;
-		if ((bool)tapS)
+		if (tapS)
 		{
 			tapS.PauseButtonVisible(pauseButtonVisible);
 		}
 		PauseActive(pauseButtonVisible);
-		bool on2 = on;
+		bool screenshotOn = on;
 		if (on)
 		{
-			on2 = !inGarden;
+			screenshotOn = !inGarden;
 		}
-		bool on3 = on2;
-		ScreenshotActive(on3);
+		ScreenshotActive(screenshotOn);
 	}
 
 	public virtual void SwitchActive(bool on)
@@ -205,11 +204,9 @@ public class uiVisibility : MonoBehaviour
 	public virtual void ScoreActive(bool on)
 	{
 		scoreVisible = on;
-		Renderer[] array = scoreDisplayR;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		foreach (Renderer displayR in scoreDisplayR)
 		{
-			array[i].enabled = scoreVisible;
+			displayR.enabled = scoreVisible;
 		}
 		scoreDisplayO.SetActive(on);
 	}
@@ -309,11 +306,9 @@ public class uiVisibility : MonoBehaviour
 	public virtual void ToggleScoreVisibility()
 	{
 		scoreVisible = !scoreVisible;
-		Renderer[] array = scoreDisplayR;
-		int i = 0;
-		for (int length = array.Length; i < length; i++)
+		foreach (Renderer displayR in scoreDisplayR)
 		{
-			array[i].enabled = scoreVisible;
+			displayR.enabled = scoreVisible;
 		}
 	}
 
@@ -327,12 +322,11 @@ public class uiVisibility : MonoBehaviour
 
 	public virtual void ScreenshotActive(bool on)
 	{
-		bool on2 = on;
+		bool active = on;
 		if (on)
 		{
-			on2 = !webPlatform;
+			active = !webPlatform;
 		}
-		bool active = on2;
 		if (ouyaPlatform)
 		{
 			active = false;
@@ -361,15 +355,15 @@ public class uiVisibility : MonoBehaviour
 
 	public virtual void PauseButtonDisplay()
 	{
-		bool flag = default(bool);
+		bool flag = false;
 		if (onTablet)
 		{
 			still = Input.touchCount <= 0;
 		}
 		else
 		{
-			Vector2 vector = new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"));
-			still = !(vector.magnitude > 0f);
+			Vector2 mouseMove = new Vector2(Input.GetAxis("Mouse X"), Input.GetAxis("Mouse Y"));
+			still = !(mouseMove.magnitude > 0f);
 		}
 		if (flag != still)
 		{
