@@ -86,8 +86,7 @@ public class uiReach : MonoBehaviour
             // Framerate-scaled easing: each frame closes about 4 * deltaTime of the gap, so alphas
             // settle within roughly a second.
             reachAlpha = Mathf.Lerp(reachAlpha, alphaTarget, Time.deltaTime * 4f);
-            int i = 0;
-            for (int count = reachAlphas.Length; i < count; i++)
+            for (int i = 0; i < reachAlphas.Length; i++)
             {
                 reachAlphas[i] = Mathf.Lerp(reachAlphas[i], alphaTargets[i], Time.deltaTime * 4f);
             }
@@ -164,12 +163,8 @@ public class uiReach : MonoBehaviour
 
     public virtual void ColorReach(Color thisColor)
     {
-        Material material;
-        int i = 0;
-        Material[] materials = fuzzMats;
-        for (int count = materials.Length; i < count; i++)
+        foreach (Material material in fuzzMats)
         {
-            material = materials[i];
             material.color = thisColor;
         }
     }
@@ -279,11 +274,9 @@ public class uiReach : MonoBehaviour
     {
         reachAlpha = 0;
         alphaTarget = 0;
-        int i = 0;
-        float[] alphas = reachAlphas;
-        for (int count = alphas.Length; i < count; i++)
+        for (int i = 0; i < reachAlphas.Length; i++)
         {
-            alphas[i] = 0;
+            reachAlphas[i] = 0;
         }
 
         ReachAlpha();
@@ -322,14 +315,10 @@ public class uiReach : MonoBehaviour
         // 0.3125, so each shows its own strip of a shared atlas.
         rayMats = new Material[16];
         float materialID = 0;
-        Material rayMat;
-        Material[] materials = rayMats;
-        int i = 0;
-        for (int count = materials.Length; i < count; i++)
+        for (int i = 0; i < rayMats.Length; i++)
         {
-            rayMat = (Material) UnityEngine.Object.Instantiate(rayMainMaterial);
-            materials[i] = rayMat;
-            materials[i].mainTextureOffset = new Vector2(materialID * 0.0625f, 0);
+            rayMats[i] = (Material) UnityEngine.Object.Instantiate(rayMainMaterial);
+            rayMats[i].mainTextureOffset = new Vector2(materialID * 0.0625f, 0);
             materialID += 1f;
         }
     }
@@ -364,10 +353,10 @@ public class uiReach : MonoBehaviour
 
     public virtual void StartGardenFocus()
     {
-        GameObject button = GameObject.Find("/Buttons");
-        if (button)
+        GameObject buttonsO = GameObject.Find("/Buttons");
+        if (buttonsO)
         {
-            buttonS = (bigButton) button.GetComponent(typeof(bigButton));
+            buttonS = (bigButton) buttonsO.GetComponent(typeof(bigButton));
         }
         else
         {
@@ -389,25 +378,17 @@ public class uiReach : MonoBehaviour
         ShowReach(false);
         rayMainMaterial.color = new Color(1, 1, 1, 0);
         ShuffleArray(rayMats);
-        Material rayMat;
-        int index;
-        int i = 0;
-        Material[] materials = rayMats;
-        for (int count = materials.Length; i < count; i++)
+        foreach (Material rayMat in rayMats)
         {
-            rayMat = materials[i];
             rayMat.color = new Color(1, 1, 1, 0);
         }
 
-        int id;
-        index = 0;
         int focusCount = focusses.Length;
         // Every focus gets the ray with its own index, so focusses must not outnumber the 16 ray
         // materials.
-        for (; index < focusCount; index++)
+        for (int index = 0; index < focusCount; index++)
         {
-            id = index;
-            SetRayMaterial(id, id);
+            SetRayMaterial(index, index);
         }
     }
 
