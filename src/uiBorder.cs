@@ -103,19 +103,16 @@ public class uiBorder : MonoBehaviour
             sideWidth = Screen.height ;
         }
 
-        float zero = (sideHeight / 2) * screenToWorld ;
         Vector3 moveTo = topT.position ;
-        moveTo.y = zero ;
+        moveTo.y = (sideHeight / 2) * screenToWorld ;
         topT.position = moveTo ;
 
-        float zero2 = -((sideHeight / 2)*screenToWorld) ;
         Vector3 moveTo2 = bottomT.position ;
-        moveTo2.y = zero2 ;
+        moveTo2.y = -((sideHeight / 2)*screenToWorld) ;
         bottomT.position = moveTo2 ;
 
-        float zero3 = (sideWidth / 2) * screenToWorld ;
         Vector3 moveTo3 = rightT.position ;
-        moveTo3.x = zero3 ;
+        moveTo3.x = (sideWidth / 2) * screenToWorld ;
         rightT.position = moveTo3 ;
 
         // Side anchors sit at the bottom edge so vertical dots count upward from it.
@@ -124,9 +121,8 @@ public class uiBorder : MonoBehaviour
         moveTo4.y = yZero ;
         rightT.position = moveTo4 ;
 
-        float zero5 = -((sideWidth / 2) * screenToWorld) ;
         Vector3 moveTo5 = leftT.position ;
-        moveTo5.x = zero5 ;
+        moveTo5.x = -((sideWidth / 2) * screenToWorld) ;
         leftT.position = moveTo5 ;
 
         float yZero2 = bottomT.position.y ;
@@ -142,8 +138,8 @@ public class uiBorder : MonoBehaviour
         float widthFraction = sideHeight / totalSize ;
 
         //break into dot amounts
-        float horizontalBits = Mathf.Round(heightFraction * ((float)numberOfDots * 0.5f)) * 2 ;
-        float verticalBits = ((float)numberOfDots - horizontalBits);
+        float horizontalBits = Mathf.Round(heightFraction * (numberOfDots * 0.5f)) * 2 ;
+        float verticalBits = (numberOfDots - horizontalBits);
 
         float iWidth = (sideWidth / horizontalBits) * screenToWorld ;
         float iHeight = (sideHeight / verticalBits) * screenToWorld ;
@@ -289,26 +285,23 @@ public class uiBorder : MonoBehaviour
             curRotate.y = degrees ;
             tmpT.localEulerAngles = curRotate ;
 
-            float degrees2 = degrees ;
             Vector3 curRotate2 = tmpT2.localEulerAngles ;
-            curRotate2.y = degrees2 ;
+            curRotate2.y = degrees ;
             tmpT2.localEulerAngles = curRotate2 ;
 
-            float offSpot = offset ;
             Vector3 curLoc = tmpT.localPosition ;
-            curLoc.y = offSpot ;
+            curLoc.y = offset ;
             tmpT.localPosition = curLoc ;
 
-            float offSpot2 = offset ;
             Vector3 curLoc2 = tmpT2.localPosition ;
-            curLoc2.y = offSpot2 ;
+            curLoc2.y = offset ;
             tmpT2.localPosition = curLoc2 ;
         }
     }
 
     public virtual void  GrowBorder ( float timer  ){
         // Raises dots from the stored count toward the visible count as timer goes from 0 to 1.
-        int liftEnd = (int)Mathf.Lerp(storedDelight, (float)visibleDots, timer);
+        int liftEnd = (int)Mathf.Lerp(storedDelight, visibleDots, timer);
         int i ;
         for(i = 0 ; i < liftEnd ; i++){
             FlipDotNow (i, 180, 0.1f);
@@ -328,7 +321,7 @@ public class uiBorder : MonoBehaviour
 
     public virtual void  Climax ( bool on  ){
         // climaxing means the bounce is running, so it ends when Climax turns on.
-        climaxing = (bool)!on ;
+        climaxing = !on ;
         StopAllCoroutines ();
         // Dots settle after 1.3 s, letting in-flight flips finish first.
         StartCoroutine(ResetAllDots (1.3f));
