@@ -42,8 +42,8 @@ public class budTouch : MonoBehaviour{
 	private float petalFactor;
 	private int flowerID;
 	public virtual void Awake (){
-		sensor = ((SphereCollider)gameObject.GetComponent(typeof(SphereCollider) as System.Type));
-		buddiesT = ((Transform)budAnim.GetComponent(typeof(Transform) as System.Type));
+		sensor = (SphereCollider)gameObject.GetComponent(typeof(SphereCollider));
+		buddiesT = (Transform)budAnim.GetComponent(typeof(Transform));
 		foreach (var child in budAnim.GetComponentsInChildren<Renderer>())  {
 			child.enabled = false;
 		}
@@ -63,7 +63,7 @@ public class budTouch : MonoBehaviour{
 	}
 	public virtual void InitFlower (int numberOfPetals, int thisID, Transform thisSeedTarget){
 		seedTargetT = thisSeedTarget;
-		seedT = ((Transform)grabR.GetComponent(typeof(Transform) as System.Type));
+		seedT = (Transform)grabR.GetComponent(typeof(Transform));
 		// Petal count scaled so eight petals gives 1; fewer petals lower this and raise the cold
 		// chance in Init.
 		petalFactor = (numberOfPetals / 8f);
@@ -222,7 +222,7 @@ public class budTouch : MonoBehaviour{
 				}
 			} else {
 				Pop();
-				((bloomPop)bloomO.GetComponent(typeof(bloomPop) as System.Type)).PopNow();
+				((bloomPop)bloomO.GetComponent(typeof(bloomPop))).PopNow();
 			}
 			// Stored for the next PlayAroused; the open loop runs at four times the music speed.
 			arousedSpeed = musicSpeed * 4;

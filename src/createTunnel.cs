@@ -179,7 +179,7 @@ public class createTunnel : MonoBehaviour
 
   public virtual void StageSet(int stage)
   {
-    this.BroadcastMessage("StartSparkle", (object) this.decorationsS);
+    this.BroadcastMessage("StartSparkle", this.decorationsS);
   }
 
   public virtual void BounceBuds(bool on)
