@@ -165,8 +165,7 @@ public class createTunnel : MonoBehaviour
 
   public virtual Vector3 GetNodePosition(int ID)
   {
-    Transform node = this.nodes[ID];
-    return node.localPosition;
+    return this.nodes[ID].localPosition;
   }
 
   public virtual void MoveNode(int ID, Vector3 offsetV)
@@ -184,18 +183,14 @@ public class createTunnel : MonoBehaviour
 
   public virtual void BounceBuds(bool on)
   {
-    node[] nodeScripts = this.nodeScripts;
-    int index = 0;
-    for (int length = nodeScripts.Length; index < length; ++index)
-      nodeScripts[index].Bounce(on);
+    foreach (node nodeS in this.nodeScripts)
+      nodeS.Bounce(on);
   }
 
   public virtual void ClimaxIs(float climax)
   {
-    node[] nodeScripts = this.nodeScripts;
-    int index = 0;
-    for (int length = nodeScripts.Length; index < length; ++index)
-      nodeScripts[index].ClimaxIs(climax);
+    foreach (node nodeS in this.nodeScripts)
+      nodeS.ClimaxIs(climax);
   }
 
   /// <summary>

@@ -14,23 +14,14 @@ public class initPetals : MonoBehaviour
 	/// </summary>
 	public virtual void InitPetals(Material[] myMaterials)
 	{
-		int num = 0;
-		Renderer[] array = petalsR;
-		int i = 0;
-		for (int num2 = ((System.Array)array).Length; i < num2; i++)
+		int petal = 0;
+		foreach (Renderer petalR in petalsR)
 		{
-			Renderer renderer = array[i];
-			Renderer[] componentsInChildren = ((Component)renderer).GetComponentsInChildren<Renderer>(true);
-			int j = 0;
-			Renderer[] array2 = componentsInChildren;
-			int num3 = ((System.Array)array2).Length;
-			while (j < num3)
+			foreach (Renderer childR in petalR.GetComponentsInChildren<Renderer>(true))
 			{
-				Renderer renderer2 = array2[j];
-				renderer2.material = myMaterials[num];
-				j++;
+				childR.material = myMaterials[petal];
 			}
-			num++;
+			petal++;
 		}
 	}
 }

@@ -48,10 +48,8 @@ public class openNode : MonoBehaviour
   public virtual void CalculateArousal()
   {
     float sum = 0.0f;
-    float[] currentX = this.currentX;
-    int index = 0;
-    for (int length = currentX.Length; index < length; ++index)
-      sum += currentX[index];
+    foreach (float x in this.currentX)
+      sum += x;
     // Mean of currentX across petals, refreshed once per second.
     this.flowerOpen = sum / (float) this.numberOfPetals;
   }
@@ -79,10 +77,8 @@ public class openNode : MonoBehaviour
     this.climaxFull = on;
     if (!this.climaxFull)
       return;
-    float[] highlightTarget = this.highlightTarget;
-    int index = 0;
-    for (int length = highlightTarget.Length; index < length; ++index)
-      highlightTarget[index] = 0.0f;
+    for (int index = 0; index < this.highlightTarget.Length; ++index)
+      this.highlightTarget[index] = 0.0f;
   }
 
   public virtual void Open(Vector3 parameters)
@@ -217,10 +213,8 @@ public class openNode : MonoBehaviour
   {
     if (!on)
       return;
-    float[] targetX = this.targetX;
-    int index = 0;
-    for (int length = targetX.Length; index < length; ++index)
-      targetX[index] = 1f;
+    for (int index = 0; index < this.targetX.Length; ++index)
+      this.targetX[index] = 1f;
   }
 
   public virtual void ArousalIs(float allArousal)

@@ -28,15 +28,8 @@ public class petals : MonoBehaviour
 
   public virtual void Go()
   {
-    Material[] myMaterials = this.myMaterials;
-    int index1 = 0;
-    int length = myMaterials.Length;
-    while (index1 < length)
-    {
-      Material material = (Material) UnityEngine.Object.Instantiate(this.flowerMaterials[this.myID]);
-      myMaterials[index1] = material;
-      ++index1;
-    }
+    for (int index = 0; index < this.myMaterials.Length; ++index)
+      this.myMaterials[index] = (Material) UnityEngine.Object.Instantiate(this.flowerMaterials[this.myID]);
     this.petalS.InitPetals(this.myMaterials);
     this.GetComponent<openNode>().Go();
   }
