@@ -43,7 +43,7 @@ public class createBuds : MonoBehaviour
 	/// </summary>
 	public virtual void Go(int numberOfPetals, int thisID)
 	{
-		Transform transform = ((Transform)((Component)Camera.main).GetComponent(typeof(Transform))).Find("Seed Target");
+		Transform seedTargetT = ((Transform)Camera.main.GetComponent(typeof(Transform))).Find("Seed Target");
 		flowerID = thisID;
 		bool flag = buds.Length == 0;
 		if (flag)
@@ -65,7 +65,7 @@ public class createBuds : MonoBehaviour
 				gameObject = buds[i];
 			budTouch touch = (budTouch)gameObject.GetComponent(typeof(budTouch));
 			budTouchS[i] = touch;
-			touch.InitFlower(numberOfPetals, flowerID, transform);
+			touch.InitFlower(numberOfPetals, flowerID, seedTargetT);
 			gameObject.SetActive(false);
 		}
 		if (flag)
@@ -81,25 +81,17 @@ public class createBuds : MonoBehaviour
 		{
 			for (int i = 0; i < buds.Length; i++)
 			{
-				GameObject gameObject = buds[i];
-				bool flag = default(bool);
-				flag = ((factor != 0) ? ((float)UnityEngine.Random.value < factor) : (ID == i));
-				gameObject.SetActive(flag);
-				InitBud(flag, budTouchS[i]);
+				bool show = (factor != 0) ? (UnityEngine.Random.value < factor) : (ID == i);
+				buds[i].SetActive(show);
+				InitBud(show, budTouchS[i]);
 			}
 			budsT.gameObject.SetActive(true);
 		}
 		else if (!(factor > -1))
 		{
 			budsT.gameObject.SetActive(true);
-			int i = 0;
-			budTouch[] array = budTouchS;
-			int num = ((System.Array)array).Length;
-			while (i < num)
-			{
-				array[i].Tease();
-				i++;
-			}
+			foreach (budTouch touch in budTouchS)
+				touch.Tease();
 		}
 		else
 			budsT.gameObject.SetActive(false);
@@ -110,30 +102,18 @@ public class createBuds : MonoBehaviour
 	/// </summary>
 	public virtual void Data(Vector3 vec, float flo, bool boo)
 	{
-		GameObject gameObject = null;
 		if (!(vec.magnitude <= 0))
 		{
 			for (int i = 0; i < buds.Length; i++)
 			{
-				bool flag = vec.x == (float)i;
-				if (!flag)
-				{
-					flag = vec.y == (float)i;
-				}
-				if (!flag)
-				{
-					flag = vec.z == (float)i;
-				}
-				bool flag2 = flag;
-				gameObject = buds[i];
-				gameObject.SetActive(flag2);
-				InitBud(flag2, budTouchS[i]);
+				bool match = vec.x == i || vec.y == i || vec.z == i;
+				buds[i].SetActive(match);
+				InitBud(match, budTouchS[i]);
 			}
 		}
 		else
 		{
-			gameObject = buds[(int)flo];
-			gameObject.SetActive(boo);
+			buds[(int)flo].SetActive(boo);
 			if (boo)
 				InitBud(boo, budTouchS[(int)flo]);
 		}
@@ -142,20 +122,16 @@ public class createBuds : MonoBehaviour
 	{
 		for (int i = 0; i < buds.Length; i++)
 		{
-			GameObject gameObject = buds[i];
-			if (gameObject.activeSelf)
+			if (buds[i].activeSelf)
 			{
-				budTouch myTouch = budTouchS[i];
-				StartCoroutine(myTouch.Bounce(on));
+				StartCoroutine(budTouchS[i].Bounce(on));
 			}
 		}
 	}
 	public virtual void ClimaxIs(float climax)
 	{
-		budTouch[] array = budTouchS;
-		int i = 0;
-		for (int num = ((System.Array)array).Length; i < num; i++)
-			array[i].ClimaxIs(climax);
+		foreach (budTouch touch in budTouchS)
+			touch.ClimaxIs(climax);
 	}
 	/// <summary>
 	/// Hidden buds on flower 11 may turn into a random buddy, more likely in later stages, e.g.
@@ -167,8 +143,8 @@ public class createBuds : MonoBehaviour
 			myTouch.Init(Mathf.Min(flowerOpen, arousalFactor), stage);
 		else if (flowerID == 11)
 		{
-			float num = (0.1f + (float)stage * 0.1f) * arousalFactor;
-			if (!((float)UnityEngine.Random.value >= num))
+			float buddyChance = (0.1f + (float)stage * 0.1f) * arousalFactor;
+			if (!(UnityEngine.Random.value >= buddyChance))
 				myTouch.RandomBuddy();
 		}
 	}
