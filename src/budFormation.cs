@@ -148,10 +148,7 @@ public class budFormation : MonoBehaviour
         this.counter = 0;
       // budParam counts down as counter rises: with paramA = 8, counter 3 gives 5.
       this.budParam = (float) (this.paramA - this.counter);
-      bool flag = this.counter == this.paramA / 2;
-      if (!flag)
-        flag = this.counter == 0;
-      this.skip = flag;
+      this.skip = this.counter == this.paramA / 2 || this.counter == 0;
     }
     this.nodeS.Data(new Vector3((float) this.counter, this.budParam, -1f), this.budParam, true);
   }
