@@ -6,13 +6,13 @@ using UnityEngine;
 [Serializable]
 public class cameraControl : MonoBehaviour
 {
-	public new bigButton buttonS;
-	public new gardenSounds soundS;
-	public new Transform lookerT;
-	public new Transform turnerT;
-	public new Transform tilterT;
-	public new Renderer coverR;
-	public new Renderer frameR;
+	public bigButton buttonS;
+	public gardenSounds soundS;
+	public Transform lookerT;
+	public Transform turnerT;
+	public Transform tilterT;
+	public Renderer coverR;
+	public Renderer frameR;
 	private cameraMotion motionS;
 	private orientation orientS;
 	private uiHelp uiHelpS;
@@ -82,7 +82,7 @@ public class cameraControl : MonoBehaviour
 		this.coverR.enabled = false;
 		this.motionS = (cameraMotion) GetComponent(typeof(cameraMotion));
 		GameObject uI = GameObject.Find("/__UI");
-		if ((bool) uI)
+		if (uI)
 		{
 			this.orientS = (orientation) uI.GetComponent(typeof(orientation));
 			this.uiHelpS = (uiHelp) uI.GetComponent(typeof(uiHelp));
@@ -276,22 +276,21 @@ public class cameraControl : MonoBehaviour
 	/// </summary>
 	public virtual void InitPosition()
 	{
-		bool flag = Input.GetMouseButton(0);
+		bool pressed = Input.GetMouseButton(0);
 		this.fingerDown = Input.touchCount == 1;
 		
-		if (!flag)
+		if (!pressed)
 		{
-			flag = fingerDown;
+			pressed = fingerDown;
 		}
-		if (!flag)
+		if (!pressed)
 		{
-			flag = joystickOn;
+			pressed = joystickOn;
 		}
 		
-		bool flag2 = flag;
-		if (flag2 != tapped)
+		if (pressed != tapped)
 		{
-			this.tapped = flag2;
+			this.tapped = pressed;
 			if (tapped)
 			{
 				this.tapTime = Time.time;
@@ -339,7 +338,7 @@ public class cameraControl : MonoBehaviour
 			}
 			else if (!(Time.time - tapTime >= 0.3f))
 			{
-				if (topView && (bool) uiHelpS)
+				if (topView && uiHelpS)
 				{
 					uiHelpS.DialHelp();
 				}
@@ -400,39 +399,38 @@ public class cameraControl : MonoBehaviour
 		}
 		// Vertical drag is scaled to percent of screen height, so tilt speed is independent of
 		// resolution.
-		float num = moveY / Screen.height * 100f;
+		float tiltDelta = moveY / Screen.height * 100f;
 		if (sideView && joystickOn)
 		{
 			if (rightStickOn)
 			{
-				num = deltaY;
+				tiltDelta = deltaY;
 			}
 			else
 			{
-				num = 0;
+				tiltDelta = 0;
 			}
 		}
 		// Tilt stays between 0 and tiltLimit (30 degrees).
-		this.tiltX = Mathf.Clamp(tilterT.localEulerAngles.x + num, 0, tiltLimit);
+		this.tiltX = Mathf.Clamp(tilterT.localEulerAngles.x + tiltDelta, 0, tiltLimit);
 	}
 	
 	public virtual void Turn()
 	{
-		// flag means released; flag3 means there is movement this frame.
-		bool flag = !tapped;
-		bool flag2 = !(moveX == 0);
+		// released means the press has ended; moving means there is movement this frame.
+		bool released = !tapped;
+		bool moving = !(moveX == 0);
 		
-		if (!flag2)
+		if (!moving)
 		{
-			flag2 = !(moveY == 0);
+			moving = !(moveY == 0);
 		}
-		if (!flag2)
+		if (!moving)
 		{
-			flag2 = !(horFactor == 0);
+			moving = !(horFactor == 0);
 		}
 		
-		bool flag3 = flag2;
-		if (flag3 || flag || joystickOn)
+		if (moving || released || joystickOn)
 		{
 			if (joystickOn)
 			{
@@ -452,19 +450,16 @@ public class cameraControl : MonoBehaviour
 			{
 				this.horFactor = 0;
 			}
-			float y = 0;
-			Vector3 localEulerAngles = turnerT.localEulerAngles;
-			Vector3 vector = new Vector3(y, Mathf.LerpAngle(localEulerAngles.y, turnTarget, Time.deltaTime * 5f), 0);
-			this.turnerT.localRotation = Quaternion.Euler(vector);
+			this.turnerT.localRotation = Quaternion.Euler(new Vector3(0, Mathf.LerpAngle(turnerT.localEulerAngles.y, turnTarget, Time.deltaTime * 5f), 0));
 		}
 		// Releasing in top view snaps to the nearest flower, but not during the switch, which
 		// snaps on its own.
 		if (topView || toTopView)
 		{
-			if (flag != oldNotTapped)
+			if (released != oldNotTapped)
 			{
-				this.oldNotTapped = flag;
-				if (flag)
+				this.oldNotTapped = released;
+				if (released)
 				{
 					if (!toTopView)
 					{
@@ -472,11 +467,11 @@ public class cameraControl : MonoBehaviour
 					}
 				}
 			}
-			this.notStillChanged = !(flag3 == oldNotStill);
+			this.notStillChanged = !(moving == oldNotStill);
 			if (notStillChanged)
 			{
-				this.oldNotStill = flag3;
-				if (flag3)
+				this.oldNotStill = moving;
+				if (moving)
 				{
 					TouchButt(-1);
 				}
@@ -484,7 +479,7 @@ public class cameraControl : MonoBehaviour
 		}
 		if (tapped)
 		{
-			if (flag3 && notStillChanged)
+			if (moving && notStillChanged)
 			{
 				buttonS.StartButt(notStillChanged);
 			}
@@ -526,7 +521,7 @@ public class cameraControl : MonoBehaviour
 		{
 			TouchButt((int)roundedAngle + 1);
 		}
-		if ((bool) uiHelpS)
+		if (uiHelpS)
 		{
 			uiHelpS.FlowerHint();
 		}
@@ -582,7 +577,7 @@ public class cameraControl : MonoBehaviour
 		{
 			// A bearing of 180 (straight down the stick) gives 0; 90 degrees either side gives -1
 			// or 1.
-			this.horFactor = (float)lookat.y - 180f; horFactor /= 90f;
+			this.horFactor = lookat.y - 180f; horFactor /= 90f;
 		}
 		else
 		{
@@ -664,13 +659,7 @@ public class cameraControl : MonoBehaviour
 	public virtual void Open(int thisUnlocked)
 	{
 		this.lastUnlocked = thisUnlocked;
-		cameraControl cameraControl = this;
-		bool flag = lastUnlocked > 0;
-		if (flag)
-		{
-			flag = lastUnlocked < 12;
-		}
-		cameraControl.clamped = flag;
+		this.clamped = lastUnlocked > 0 && lastUnlocked < 12;
 		// Example: 3 unlocked gives (3-1)*30+10 = 70 degrees.
 		this.maxAngle = (lastUnlocked - 1) * 30f + 10f;
 	}
@@ -679,24 +668,19 @@ public class cameraControl : MonoBehaviour
 	{
 		// Speed is distance per 0.5 second sample in screen heights, scaled by 0.4 and capped at
 		// 0.2.
-		float num = Vector3.Distance(oldTurnSpeedPos, turnSpeedPos) / Screen.height;
-		this.turnSoundSpeed = Mathf.Clamp(num * 0.4f, 0, 0.2f);
+		float distance = Vector3.Distance(oldTurnSpeedPos, turnSpeedPos) / Screen.height;
+		this.turnSoundSpeed = Mathf.Clamp(distance * 0.4f, 0, 0.2f);
 		this.oldTurnSpeedPos = turnSpeedPos;
 	}
 	
 	public virtual void TurnSound()
 	{
 		// The sound is told only when the held-and-turning state changes.
-		bool flag = tapped;
-		if (flag)
+		bool heldTurning = tapped && turning;
+		if (heldTurning != oldTurning)
 		{
-			flag = turning;
-		}
-		bool flag2 = flag;
-		if (flag2 != oldTurning)
-		{
-			this.oldTurning = flag2;
-			soundS.Turn(flag2, this);
+			this.oldTurning = heldTurning;
+			soundS.Turn(heldTurning, this);
 		}
 	}
 	
@@ -707,14 +691,14 @@ public class cameraControl : MonoBehaviour
 		this.joystickOn = joysticksTouching > 0;
 		this.joystickTouches = new Vector3[joysticksTouching];
 		this.joystickTouches = currentTouches;
-		float num = 0;
+		float maxMagnitude = 0;
 		
-		foreach (Vector3 vector in joystickTouches)
+		foreach (Vector3 touch in joystickTouches)
 		{
-			if (!(vector.magnitude <= num))
+			if (!(touch.magnitude <= maxMagnitude))
 			{
-				this.joystickTouch = vector;
-				num = vector.magnitude;
+				this.joystickTouch = touch;
+				maxMagnitude = touch.magnitude;
 			}
 		}
 		this.joystickPositions = allPositions;
@@ -752,29 +736,27 @@ public class cameraControl : MonoBehaviour
 	public virtual Vector2 OrientTouch(Vector2 touchVector)
 	{
 		Vector2 result = touchVector;
-		int num;
-		num = default(int);
-		if ((bool) orientS)
+		int orientID = 0;
+		if (orientS)
 		{
-			num = orientS.GetOrientation();
+			orientID = orientS.GetOrientation();
 		}
-		int num2 = num;
-		if (num2 == 1)
+		if (orientID == 1)
 		{
 			result.x = Screen.height - touchVector.y;
 			result.y = touchVector.x;
 		}
-		else if (num2 == 2)
+		else if (orientID == 2)
 		{
 			result.x = touchVector.y;
 			result.y = Screen.width - touchVector.x;
 		}
-		else if (num2 == 3)
+		else if (orientID == 3)
 		{
 			result.x = Screen.width - touchVector.x;
 			result.y = Screen.height - touchVector.y;
 		}
-		else if (num2 == 4)
+		else if (orientID == 4)
 		{
 		}
 		return result;
