@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class cameraCloser : MonoBehaviour
 {
-	public new Transform burstT;
+	public Transform burstT;
 	private bool closer;
 	private Camera myCam;
 	private float camSize;

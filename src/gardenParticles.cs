@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class gardenParticles : MonoBehaviour
 {
-	public new kissScore kissS;
+	public kissScore kissS;
 	private ParticleSystem myParticles;
 	
 	public gardenParticles()
