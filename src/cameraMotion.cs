@@ -6,8 +6,8 @@ using UnityEngine;
 [Serializable]
 public class cameraMotion : MonoBehaviour
 {
-	public new Transform turnerT;
-	public new Transform tilterT;
+	public Transform turnerT;
+	public Transform tilterT;
 	private cameraControl camControlS;
 	private Camera myCam;
 	private float currentAngle;
@@ -42,12 +42,10 @@ public class cameraMotion : MonoBehaviour
 		if (partyTurning)
 		{
 			// Eases toward 10 degrees ahead each frame, giving a slow continuous spin.
-			float num = Mathf.LerpAngle(turnerT.localEulerAngles.y, turnerT.localEulerAngles.y + 10, Time.deltaTime);
-			Vector3 vector = turnerT.localEulerAngles;
-			float num2;
-			vector.y = (num2 = num);
-			Vector3 vector2;
-			turnerT.localEulerAngles = (vector2 = vector);
+			float turnY = Mathf.LerpAngle(turnerT.localEulerAngles.y, turnerT.localEulerAngles.y + 10, Time.deltaTime);
+			Vector3 turnerAngles = turnerT.localEulerAngles;
+			turnerAngles.y = turnY;
+			turnerT.localEulerAngles = turnerAngles;
 		}
 	}
 	
