@@ -23,10 +23,10 @@ public class gardenMusic : MonoBehaviour
 		{
 			mixerS.StartBaseTrack();
 			mixerS.PlayTrack(20, true, 1f, false);
-			float num = 0;
+			float melodyDelay = 0;
 			if (!notFailed)
-				num = 10;
-			StartCoroutine(StartMelody(num));
+				melodyDelay = 10;
+			StartCoroutine(StartMelody(melodyDelay));
 		}
 		else
 		{
@@ -39,7 +39,6 @@ public class gardenMusic : MonoBehaviour
 	{
 		yield return new WaitForSeconds(waitTime);
 		mixerS.PlayTrack(21, true, 1f);
-		yield break;
 	}
 	public virtual void EndParty()
 	{
