@@ -85,31 +85,28 @@ public class MusicMixer : MonoBehaviour
 		baseTime += timeStep;
 		if (baseTime >= baseLength)
 			baseTime = 0;
-		int num = baseTime / syncPart;
-		if (num != syncTime)
+		int currentPart = baseTime / syncPart;
+		if (currentPart != syncTime)
 		{
 			SyncBeat();
-			syncTime = num;
+			syncTime = currentPart;
 		}
 	}
 	public virtual void CreateTracks()
 	{
 		Debug.Log(" x x x x x x x x x x x x x CreateTracks for OLD music system ");
-		int num = mClips.Length;
-		mTracks = new AudioSource[num];
-		playing = new bool[num];
-		volumes = new float[num];
-		lengths = new int[num];
-		fading = new bool[num];
-		int num2 = 0;
-		AudioClip[] array = mClips;
-		int i = 0;
-		for (int num5 = ((System.Array)array).Length; i < num5; i++)
+		int trackCount = mClips.Length;
+		mTracks = new AudioSource[trackCount];
+		playing = new bool[trackCount];
+		volumes = new float[trackCount];
+		lengths = new int[trackCount];
+		fading = new bool[trackCount];
+		int trackID = 0;
+		foreach (AudioClip audioClip in mClips)
 		{
-			AudioClip audioClip = array[i];
-			GameObject gameObject = new GameObject("Music Track " + num2);
-			gameObject.transform.parent = transform;
-			AudioSource audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+			GameObject trackO = new GameObject("Music Track " + trackID);
+			trackO.transform.parent = transform;
+			AudioSource audioSource = (AudioSource)trackO.AddComponent(typeof(AudioSource));
 			audioSource.clip = audioClip;
 			audioSource.playOnAwake = false;
 			audioSource.loop = true;
@@ -117,11 +114,11 @@ public class MusicMixer : MonoBehaviour
 			audioSource.bypassEffects = true;
 			audioSource.ignoreListenerVolume = true;
 			audioSource.priority = 0;
-			mTracks[num2] = audioSource;
-			lengths[num2] = audioClip.samples;
+			mTracks[trackID] = audioSource;
+			lengths[trackID] = audioClip.samples;
 			// After the loop this holds the last index, so the final clip becomes the base track.
-			baseTrackID = num2;
-			num2++;
+			baseTrackID = trackID;
+			trackID++;
 		}
 		baseTrack = mTracks[baseTrackID];
 	}
@@ -131,24 +128,19 @@ public class MusicMixer : MonoBehaviour
 	}
 	public virtual void CollectTracks()
 	{
-		int num = mTracks.Length;
-		playing = new bool[num];
-		volumes = new float[num];
-		lengths = new int[num];
-		fading = new bool[num];
-		int num2 = 0;
-		int i = 0;
-		AudioSource[] array = mTracks;
-		int num3 = ((System.Array)array).Length;
-		while (i < num3)
+		int trackCount = mTracks.Length;
+		playing = new bool[trackCount];
+		volumes = new float[trackCount];
+		lengths = new int[trackCount];
+		fading = new bool[trackCount];
+		int trackID = 0;
+		foreach (AudioSource audioSource in mTracks)
 		{
-			AudioSource audioSource = array[i];
 			// Empty slots keep length 0; SyncTrack on such a slot would divide by zero in the wrap
 			// step.
 			if (audioSource)
-				lengths[num2] = audioSource.clip.samples;
-			num2++;
-			i++;
+				lengths[trackID] = audioSource.clip.samples;
+			trackID++;
 		}
 	}
 	public virtual void Music(int mTrackID, bool mPlay, float mVolume, bool fade)
@@ -156,7 +148,7 @@ public class MusicMixer : MonoBehaviour
 		if (!baseStarted)
 			StartBaseTrack();
 		AudioSource audioSource = mTracks[mTrackID];
-		if ((bool)audioSource)
+		if (audioSource)
 		{
 			if (mPlay)
 			{
@@ -184,75 +176,69 @@ public class MusicMixer : MonoBehaviour
 	{
 		AudioSource audioSource = mTracks[mTrackID];
 		audioSource.pitch = 1f;
-		int num = baseTime;
-		int num2 = lengths[mTrackID];
+		int clipTime = baseTime;
+		int clipLength = lengths[mTrackID];
 		// Wraps the base position into this clip's length, e.g. base 1000000 on a 400000-sample
 		// clip gives 1000000 - 2*400000 = 200000.
-		if (num2 < num)
+		if (clipLength < clipTime)
 		{
-			int num3 = (int)Mathf.Floor((float)num / num2);
-			num -= num3 * num2;
+			int loops = (int)Mathf.Floor((float)clipTime / clipLength);
+			clipTime -= loops * clipLength;
 		}
 		// A near-silent track can jump without an audible click, so it is repositioned exactly.
 		if (!(audioSource.volume > 0.01f))
 		{
-			audioSource.timeSamples = num;
+			audioSource.timeSamples = clipTime;
 			return;
 		}
-		int num4 = audioSource.timeSamples - num;
-		int num5 = num4 / timeStep;
-		if (Mathf.Abs(num5) <= 1)
+		int drift = audioSource.timeSamples - clipTime;
+		int driftSteps = drift / timeStep;
+		if (Mathf.Abs(driftSteps) <= 1)
 			return;
-		if (Mathf.Abs(num5) > 10)
-			audioSource.timeSamples = num;
+		if (Mathf.Abs(driftSteps) > 10)
+			audioSource.timeSamples = clipTime;
 		else
-			audioSource.pitch = 1f - num5 * 0.0022f;
+			audioSource.pitch = 1f - driftSteps * 0.0022f;
 	}
 	public virtual void HardSync(int mTrackID)
 	{
 		AudioSource audioSource = mTracks[mTrackID];
-		int num = baseTime;
-		audioSource.timeSamples = num;
+		audioSource.timeSamples = baseTime;
 	}
 	public virtual void TrackFader()
 	{
 		// Volume changes per frame are scaled by frame time, so a full 0 to 1 fade takes 1 / 0.25
 		// = 4 seconds.
-		float num = fadeStep * Time.deltaTime;
-		int num2 = 0;
-		int i = 0;
-		AudioSource[] array = mTracks;
-		int num3 = ((System.Array)array).Length;
-		while (i < num3)
+		float volumeStep = fadeStep * Time.deltaTime;
+		int trackID = 0;
+		foreach (AudioSource audioSource in mTracks)
 		{
-			AudioSource audioSource = array[i];
-			if ((bool)audioSource)
+			if (audioSource)
 			{
 				float volume = audioSource.volume;
-				float volume2 = volumes[num2];
+				float targetVolume = volumes[trackID];
 				if (audioSource.isPlaying)
 				{
-					if (playing[num2])
+					if (playing[trackID])
 					{
-						if (volume != volume2)
-							if (volume < volume2)
-								audioSource.volume = Mathf.Clamp(volume + num, 0f, volume2);
+						if (volume != targetVolume)
+							if (volume < targetVolume)
+								audioSource.volume = Mathf.Clamp(volume + volumeStep, 0f, targetVolume);
 							else
-								audioSource.volume = Mathf.Clamp01(volume - num);
+								audioSource.volume = Mathf.Clamp01(volume - volumeStep);
 					}
 					else if (volume > 0)
-						audioSource.volume = Mathf.Clamp01(volume - num);
+						audioSource.volume = Mathf.Clamp01(volume - volumeStep);
 				}
-				else if (volume2 > 0)
-					Music(num2, true, volume2, true);
+				else if (targetVolume > 0)
+					Music(trackID, true, targetVolume, true);
 				// Applied after the per-track fade, so tracks marked as fading are scaled down by
 				// the falling master volume every frame.
-				if (fadingOut && fading[num2])
+				if (fadingOut && fading[trackID])
 					audioSource.volume = audioSource.volume * masterVolume;
 			}
-			// Counts every slot, empty ones too, so num2 stays aligned with mTracks.
-			num2++;
-			i++;
+			// Counts every slot, empty ones too, so trackID stays aligned with mTracks.
+			trackID++;
 		}
 		if (!fadingOut)
 			return;
@@ -274,7 +260,7 @@ public class MusicMixer : MonoBehaviour
 			}
 		}
 		else
-			masterVolume -= num * fadeFactor;
+			masterVolume -= volumeStep * fadeFactor;
 	}
 	public virtual void StopFadingTracks()
 	{
@@ -284,7 +270,7 @@ public class MusicMixer : MonoBehaviour
 				fading[i] = false;
 				volumes[i] = 0;
 				AudioSource audioSource = mTracks[i];
-				if ((bool)audioSource)
+				if (audioSource)
 				{
 					audioSource.volume = 0;
 					audioSource.Stop();
@@ -300,15 +286,13 @@ public class MusicMixer : MonoBehaviour
 		yield return new WaitForSeconds(delayTime);
 		for (int i = 0; i < mTracks.Length; i++)
 		{
-			AudioSource audioSource = mTracks[i];
-			if (!audioSource)
+			if (!mTracks[i])
 			{
 				mTracks[i] = dummyTrack;
 				mTracks[i].Stop();
 				volumes[i] = 0;
 			}
 		}
-		yield break;
 	}
 	public virtual void StartBaseTrack()
 	{
@@ -330,7 +314,7 @@ public class MusicMixer : MonoBehaviour
 		Debug.Log("MusicMixer FadeOut with exception " + exception + " and delay " + delayTime);
 		for (int i = 0; i < fading.Length; i++)
 			fading[i] = i != exception;
-		if ((bool)fadingInterfaceO && fadingInterfaceO != interfaceO)
+		if (fadingInterfaceO && fadingInterfaceO != interfaceO)
 			UnityEngine.Object.Destroy(fadingInterfaceO);
 		fadingInterfaceO = interfaceO;
 		interfaceO.name = interfaceO.name + (" of level " + Application.loadedLevel + " at " + Time.time);
@@ -344,13 +328,11 @@ public class MusicMixer : MonoBehaviour
 		yield return new WaitForSeconds(delayTime);
 		masterVolume = 1f;
 		fadingOut = true;
-		yield break;
 	}
 	public virtual IEnumerator SyncBeatNext(float delayTime)
 	{
 		yield return new WaitForSeconds(delayTime);
 		SyncBeat();
-		yield break;
 	}
 	public virtual void SyncBeat()
 	{
