@@ -85,12 +85,12 @@ public class arousalMixer : MonoBehaviour
 		if (!(Time.time <= warningTime))
 		{
 			ArousalSound();
-			float num = 1f;
+			float interval = 1f;
 			// Above 0.7 the warning sound updates faster, e.g. arousal 0.9 gives an interval of
 			// lerp(1, 0.2, 0.9) = 0.28 s.
 			if (!(arousal <= 0.7f))
-				num = Mathf.Lerp(1f, 0.2f, arousal);
-			warningTime = Time.time + num;
+				interval = Mathf.Lerp(1f, 0.2f, arousal);
+			warningTime = Time.time + interval;
 		}
 	}
 	public virtual void ChangeState(int increment)
@@ -111,12 +111,11 @@ public class arousalMixer : MonoBehaviour
 	public virtual void ChangeVolume()
 	{
 		arousal = arousalS.GetArousal(-1);
-		float val = arousal;
+		float arousalLevel = arousal;
 		if (!(arousal >= 0.9f))
-			val = Mathf.Clamp(arousal + (touches - 2f) * 0.2f, 0f, 1f);
+			arousalLevel = Mathf.Clamp(arousal + (touches - 2f) * 0.2f, 0f, 1f);
 		touches = 0;
-		int i;
-		for (i = 0; i < steps.Length; i++)
+		for (int i = 0; i < steps.Length; i++)
 		{
 			if (i == 0)
 				mixerS.SetVolume(firstID + i, 1f);
@@ -127,14 +126,13 @@ public class arousalMixer : MonoBehaviour
 		}
 		if (state > 0)
 		{
-			float num = (val - currentStep) * volumeFactor;
-			mixerS.SetVolume(firstID + state, num);
+			mixerS.SetVolume(firstID + state, (arousalLevel - currentStep) * volumeFactor);
 		}
 		int increment = 1;
 		// State moves up one step when the value reaches the next threshold, down one when it falls
 		// below the current one, and holds in between; clamped to the step range.
-		if (!(val >= nextStep))
-			increment = val < currentStep ? -1 : 0;
+		if (!(arousalLevel >= nextStep))
+			increment = arousalLevel < currentStep ? -1 : 0;
 		ChangeState(increment);
 	}
 	public virtual void Arousal(bool on, float climaxReadiness)
@@ -233,14 +231,14 @@ public class arousalMixer : MonoBehaviour
 		{
 			// Louder with lower head force and higher arousal, e.g. force 1 at arousal 0.5 gives
 			// (3 - 1) * 0.1 * 0.5 = 0.1.
-			float num = (3f - headForce) * 0.1f * arousal;
+			float voiceVolume = (3f - headForce) * 0.1f * arousal;
 			if (!voicePlaying)
 			{
-				mixerS.PlayTrack(breathID, true, num);
+				mixerS.PlayTrack(breathID, true, voiceVolume);
 				voicePlaying = true;
 			}
 			else
-				mixerS.SetVolume(breathID, num);
+				mixerS.SetVolume(breathID, voiceVolume);
 		}
 	}
 }

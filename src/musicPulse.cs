@@ -35,10 +35,10 @@ public class musicPulse : MonoBehaviour
 	public virtual void MusicTime()
 	{
 		musicTime = mixerS.BaseTime();
-		int num = (int)(musicTime / timeChunk);
-		if (!(num == beat))
+		int currentBeat = (int)(musicTime / timeChunk);
+		if (currentBeat != beat)
 		{
-			beat = num;
+			beat = currentBeat;
 		}
 	}
 	public virtual int GetBeat()
