@@ -30,7 +30,7 @@ public class joystickMan : MonoBehaviour
 	public virtual void Start()
 	{
 		// A garden camera reference marks this scene as the garden.
-		inGarden = (bool)gardenS;
+		inGarden = gardenS;
 		numberOfJoysticks = joystickS.Length;
 		joyOn = new bool[numberOfJoysticks];
 		joyPos = new Vector3[numberOfJoysticks];
