@@ -59,8 +59,7 @@ public class joystickSelect : MonoBehaviour
 			if (!(newAxes.magnitude <= maxAxes.magnitude))
 				maxAxes = newAxes;
 		}
-		Vector3 joyAxis;
-		joyAxis = (Vector3)(maxAxes * 100000);
+		Vector3 joyAxis = maxAxes * 100000;
 		// A magnitude of exactly 0.5 counts as neither centred nor held, leaving state unchanged.
 		bool joyCenter = (joyAxis.magnitude < 0.5f);
 		bool joyHold = (joyAxis.magnitude > 0.5f);
