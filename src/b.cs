@@ -15,7 +15,4 @@ public class b : MonoBehaviour
 	{
 		return new UnityScript.Lang.Array(floatArray).Join(",");
 	}
-	public virtual void Main()
-	{
-	}
 }

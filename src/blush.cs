@@ -18,8 +18,4 @@ public class blush : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -45,8 +45,4 @@ public class cameraCloser : MonoBehaviour
 		burstT.localScale = (Mathf.Max(0.1f, burstScale) * Vector3.one);
 		burstScale -= Time.deltaTime * 0.3f;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

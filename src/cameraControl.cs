@@ -774,8 +774,4 @@ public class cameraControl : MonoBehaviour
 			StartCoroutine(SwitchView(!topView));
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

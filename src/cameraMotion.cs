@@ -129,8 +129,4 @@ public class cameraMotion : MonoBehaviour
 		Debug.Log(new Action(StopPartyTurning));
 		this.partyTurning = false;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

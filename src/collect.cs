@@ -45,8 +45,4 @@ public class collect : MonoBehaviour
     {
         return seeds;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -132,8 +132,4 @@ public class columnScore : MonoBehaviour
             camMotionS.RiseWithColumn(0f, 0f);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -226,8 +226,4 @@ public class delight : MonoBehaviour
             es += 5f;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -31,8 +31,4 @@ public class gardenParticles : MonoBehaviour
 			renderer.material.color = flowerColor;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

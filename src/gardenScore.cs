@@ -97,8 +97,4 @@ public class gardenScore : MonoBehaviour
         }
         fillingGardens = !flag;
     }
-
-    public virtual void Main()
-    {
-    }
 }

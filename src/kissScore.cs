@@ -74,8 +74,4 @@ public class kissScore : MonoBehaviour
     {
         return flowerColors[flowerID];
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -69,8 +69,4 @@ public class node : MonoBehaviour
     {
         budS.ClimaxIs(climax);
     }
-
-    public virtual void Main()
-    {
-    }
 }

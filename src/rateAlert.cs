@@ -118,8 +118,4 @@ public class rateAlert : MonoBehaviour
         zooming = false;
         sliding = false;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -174,8 +174,4 @@ public class rateScore : MonoBehaviour
             GameObject.Find(ringPath + flowerID + i).renderer.enabled = true;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -34,8 +34,4 @@ public class superBud : MonoBehaviour
             hotR.enabled = superType == 2;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -44,8 +44,4 @@ public class travel : MonoBehaviour
 		// Rotates the parent rig, with the up vector blended too so rolls interpolate.
 		cameraManT.LookAt(Vector3.Lerp(lookPos, lookNextPos, fraction), Vector3.Lerp(lookUp, lookNextUp, fraction));
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

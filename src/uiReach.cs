@@ -433,8 +433,4 @@ public class uiReach : MonoBehaviour
 
         return false;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -31,8 +31,4 @@ public class uiSave : MonoBehaviour
             congifS.ToggleResolution(false);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

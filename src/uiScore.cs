@@ -238,8 +238,4 @@ public class uiScore : MonoBehaviour
         color.a = blushAlpha;
         blushMat.color = color;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -289,8 +289,4 @@ public class uiSpeak : MonoBehaviour
         textColor = brightColor;
         hinting = true;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -113,8 +113,4 @@ public class uiSystem : MonoBehaviour
             Debug.Log("PlayerPrefs removed.");
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
