@@ -37,29 +37,29 @@ public class columnScore : MonoBehaviour
         for (int index = 1; index < columnsT.Length; index++)
         {
             Transform columnT = columnsT[index];
-            float num2 = flowers[index] * sizeFactor;
+            float height = flowers[index] * sizeFactor;
             // Height is state * 0.5, capped at 13, so a state of 26 or more fills a column.
-            float num3 = Mathf.Min(num2, maxColumnsSize);
-            if (!(num2 > 0))
+            float columnHeight = Mathf.Min(height, maxColumnsSize);
+            if (!(height > 0))
             {
                 // A zero z scale is avoided with a tiny value; renderers are hidden so the empty
                 // column is not seen.
-                num3 = 0.0001f;
+                columnHeight = 0.0001f;
                 foreach (Renderer r in columnT.GetComponentsInChildren<Renderer>(true))
                 {
                     r.enabled = false;
                 }
             }
-            columnT.localScale = new Vector3(1f, 1f, num3);
-            ColorDome(index, num3);
+            columnT.localScale = new Vector3(1f, 1f, columnHeight);
+            ColorDome(index, columnHeight);
         }
-        float num4 = -1f;
-        bool flag = false;
+        float newState = -1f;
+        bool complete = false;
         // Only grows when the flower is below full (state < 26); otherwise -1 is returned.
         if (newScore && !(flowerState >= maxColumnsSize / sizeFactor))
         {
-            float num5 = myDelight * growFactor;
-            num4 = flowerState + num5;
+            float growth = myDelight * growFactor;
+            newState = flowerState + growth;
             thisColumnT = columnsT[flowerID];
             // The growth piece is a copy stacked on top of the existing column at its current z
             // height.
@@ -77,8 +77,8 @@ public class columnScore : MonoBehaviour
             }
             // Example: delight 40 gives 8 state, so 4 units of height, cut so the stack stays
             // within 13.
-            scaleTarget = Mathf.Min(num5 * sizeFactor, maxColumnsSize - z);
-            flag = ColorDome(flowerID, num4 * sizeFactor);
+            scaleTarget = Mathf.Min(growth * sizeFactor, maxColumnsSize - z);
+            complete = ColorDome(flowerID, newState * sizeFactor);
         }
         float serviceComplete = 1f;
         for (int i = 1; i < flowers.Length; i++)
@@ -91,28 +91,28 @@ public class columnScore : MonoBehaviour
                 }
             }
         }
-        float num7 = 0f;
-        if (flag)
+        float newlyComplete = 0f;
+        if (complete)
         {
-            num7 = 1f;
+            newlyComplete = 1f;
         }
         return new float[3] 
         { 
-            num4, 
+            newState, 
             serviceComplete, 
-            num7 
+            newlyComplete 
         };
     }
 
     public virtual bool ColorDome(int columnID, float columnSize)
     {
         // True when size reaches 13; the dome is marked complete each time this holds.
-        bool flag = !(columnSize / maxColumnsSize < 1f);
-        if (flag)
+        bool complete = !(columnSize / maxColumnsSize < 1f);
+        if (complete)
         {
             domesS.ColumnComplete(columnID);
         }
-        return flag;
+        return complete;
     }
 
     public virtual void Timer(float factor, bool moveCam)
@@ -120,11 +120,11 @@ public class columnScore : MonoBehaviour
         // partT is null until Data grows a column; the camera then drops to zero.
         if (partT && partT != null)
         {
-            float num = Mathf.Lerp(0f, scaleTarget, factor);
-            partT.localScale = new Vector3(1f, 1f, num);
+            float partHeight = Mathf.Lerp(0f, scaleTarget, factor);
+            partT.localScale = new Vector3(1f, 1f, partHeight);
             if (moveCam)
             {
-                camMotionS.RiseWithColumn(partT.position.y, num);
+                camMotionS.RiseWithColumn(partT.position.y, partHeight);
             }
         }
         else if (moveCam)
