@@ -46,13 +46,13 @@ public class bigButton : MonoBehaviour
 
 	public virtual void Start()
 	{
-		int num = 1;
+		int frameIndex = 1;
 		for (float row = 0f; row < 3f; row += 1f)
 		{
 			for (float col = 0f; col < 4f; col += 1f)
 			{
-				frameTexPos[num] = new Vector2(0.25f * col, -0.3333f * row);
-				num++;
+				frameTexPos[frameIndex] = new Vector2(0.25f * col, -0.3333f * row);
+				frameIndex++;
 			}
 		}
 	}
@@ -99,15 +99,14 @@ public class bigButton : MonoBehaviour
 	{
 		if (tilterT.eulerAngles.x > 75f)
 		{
-			Vector3 vector = default(Vector3);
+			Vector3 touchPos = default(Vector3);
 			if (Input.touchCount > 0)
 			{
 				Touch touch = Input.GetTouch(0);
 				tapped = touch.phase == TouchPhase.Began;
 				if (tapped)
 				{
-					Vector2 vector2 = touch.position;
-					vector = new Vector3(vector2.x, vector2.y, 0f);
+					touchPos = new Vector3(touch.position.x, touch.position.y, 0f);
 				}
 			}
 			else
@@ -115,12 +114,12 @@ public class bigButton : MonoBehaviour
 				tapped = Input.GetMouseButtonDown(0);
 				if (tapped)
 				{
-					vector = Input.mousePosition;
+					touchPos = Input.mousePosition;
 				}
 			}
 			if (tapped)
 			{
-				TouchWorld(vector);
+				TouchWorld(touchPos);
 			}
 		}
 	}
@@ -197,12 +196,12 @@ public class bigButton : MonoBehaviour
 			frameSelected = true;
 		}
 		selectorS.SelectFrame(frameID);
-		int num = frameID;
+		int domeID = frameID;
 		if (frameID != -2)
 		{
-			num = -frameID;
+			domeID = -frameID;
 		}
-		domeS.OpenDome(num, lastUnlocked);
+		domeS.OpenDome(domeID, lastUnlocked);
 		if (!(thisFactor <= 0f))
 		{
 			domeS.OpenFrame((int)thisFactor);

@@ -66,11 +66,11 @@ public class gardenScore : MonoBehaviour
 
     public virtual void ShowGardens(bool slowly)
     {
-        float num = gardensR.Length;
-        gardenFill = new Vector2[(int)num];
-        gardenFull = new Vector2[(int)num];
+        int count = gardensR.Length;
+        gardenFill = new Vector2[count];
+        gardenFull = new Vector2[count];
         // Index 0 is skipped, matching the other per-flower arrays.
-        for (int i = 1; (float)i < num; i++)
+        for (int i = 1; i < count; i++)
         {
             gardenFull[i] = Vector2.Lerp(gardenEmptyV, gardenFullV, gardens[i]);
         }
@@ -79,15 +79,15 @@ public class gardenScore : MonoBehaviour
 
     public virtual void FillGardens(float timeFactor)
     {
-        bool flag = true;
+        bool filled = true;
         for (int i = 1; i < gardensR.Length; i++)
         {
             gardenFill[i] = Vector2.Lerp(gardenFill[i], gardenFull[i], timeFactor);
-            float num = Vector2.Distance(gardenFill[i], gardenFull[i]);
+            float distance = Vector2.Distance(gardenFill[i], gardenFull[i]);
             // Within 0.001 the fill snaps to target so filling stops.
-            if (!(num <= 0.001f))
+            if (!(distance <= 0.001f))
             {
-                flag = false;
+                filled = false;
             }
             else
             {
@@ -95,6 +95,6 @@ public class gardenScore : MonoBehaviour
             }
             gardensR[i].material.mainTextureOffset = gardenFill[i];
         }
-        fillingGardens = !flag;
+        fillingGardens = !filled;
     }
 }
