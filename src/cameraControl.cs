@@ -81,11 +81,11 @@ public class cameraControl : MonoBehaviour
 	{
 		this.coverR.enabled = false;
 		this.motionS = (cameraMotion) GetComponent(typeof(cameraMotion));
-		GameObject uI = GameObject.Find("/__UI");
-		if (uI)
+		GameObject uiO = GameObject.Find("/__UI");
+		if (uiO)
 		{
-			this.orientS = (orientation) uI.GetComponent(typeof(orientation));
-			this.uiHelpS = (uiHelp) uI.GetComponent(typeof(uiHelp));
+			this.orientS = (orientation) uiO.GetComponent(typeof(orientation));
+			this.uiHelpS = (uiHelp) uiO.GetComponent(typeof(uiHelp));
 		}
 		else
 		{
@@ -348,34 +348,34 @@ public class cameraControl : MonoBehaviour
 	
 	public virtual void InitMotion()
 	{
-		Vector2 vector;
-		Vector3 vector2;
-		Vector3 vector3;
+		Vector2 fingerPos;
+		Vector3 stickPos;
+		Vector3 mousePos;
 		if (fingerDown)
 		{
-			vector = Input.GetTouch(0).position;
-			vector = OrientTouch(vector);
-			this.touchDelta = touchPos - vector;
-			this.touchPos = vector;
+			fingerPos = Input.GetTouch(0).position;
+			fingerPos = OrientTouch(fingerPos);
+			this.touchDelta = touchPos - fingerPos;
+			this.touchPos = fingerPos;
 			TapFinger(touchPos);
 		}
 		else if (joystickOn)
 		{
-			vector2 = joystickTouch;
+			stickPos = joystickTouch;
 			if (sideView)
 			{
-				vector2 = joystickPositions[leftStickID];
+				stickPos = joystickPositions[leftStickID];
 			}
-			this.joyDelta = joyPos - vector2;
-			this.joyPos = vector2;
+			this.joyDelta = joyPos - stickPos;
+			this.joyPos = stickPos;
 			this.joyPos2 = joystickPositions[rightStickID];
 			JoyFinger(joyPos);
 		}
 		else
 		{
-			vector3 = Input.mousePosition;
-			this.clickDelta = clickPos - vector3;
-			this.clickPos = vector3;
+			mousePos = Input.mousePosition;
+			this.clickDelta = clickPos - mousePos;
+			this.clickPos = mousePos;
 			ClickFinger(clickPos);
 		}
 	}
@@ -489,9 +489,9 @@ public class cameraControl : MonoBehaviour
 	public virtual void Tilt()
 	{
 		Quaternion localRotation = tilterT.localRotation;
-		Quaternion quaternion = localRotation;
-		quaternion.eulerAngles = new Vector3(tiltX, 0, 0);
-		this.tilterT.localRotation = Quaternion.Slerp(localRotation, quaternion, Time.deltaTime * 10f);
+		Quaternion targetRotation = localRotation;
+		targetRotation.eulerAngles = new Vector3(tiltX, 0, 0);
+		this.tilterT.localRotation = Quaternion.Slerp(localRotation, targetRotation, Time.deltaTime * 10f);
 	}
 	
 	public virtual void ClampToUnlocked()
@@ -572,7 +572,7 @@ public class cameraControl : MonoBehaviour
 	
 	public virtual void FingerTurnSetup(Vector3 lookat)
 	{
-		float num = turnerY + (lookerY - lookat.y);
+		float angle = turnerY + (lookerY - lookat.y);
 		if (joystickOn)
 		{
 			// A bearing of 180 (straight down the stick) gives 0; 90 degrees either side gives -1
@@ -583,20 +583,20 @@ public class cameraControl : MonoBehaviour
 		{
 			this.horFactor = 0;
 		}
-		num = Mathf.LerpAngle(num, num, 0);
+		angle = Mathf.LerpAngle(angle, angle, 0);
 		if (topView || joystickOn)
 		{
-			FingerClamp(num);
+			FingerClamp(angle);
 		}
 		else
 		{
 			// Side view ignores the bearing and turns by horizontal drag, 0.4 degrees per pixel of
 			// deltaX.
-			num = angleTarget - deltaX * 0.4f;
-			num = Mathf.LerpAngle(num, num, 0);
-			this.angleTarget = num;
+			angle = angleTarget - deltaX * 0.4f;
+			angle = Mathf.LerpAngle(angle, angle, 0);
+			this.angleTarget = angle;
 			this.turnTarget = angleTarget;
-			this.clampedAngle = num;
+			this.clampedAngle = angle;
 		}
 	}
 	
