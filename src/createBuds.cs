@@ -45,30 +45,30 @@ public class createBuds : MonoBehaviour
 	{
 		Transform seedTargetT = ((Transform)Camera.main.GetComponent(typeof(Transform))).Find("Seed Target");
 		flowerID = thisID;
-		bool flag = buds.Length == 0;
-		if (flag)
+		bool firstCall = buds.Length == 0;
+		if (firstCall)
 			buds = new GameObject[budPos.Length];
 		budTouchS = new budTouch[budPos.Length];
 		if (myBudO)
 			budsT = myBudO.transform.parent;
 		for (int i = 0; i < budPos.Length; i++)
 		{
-			GameObject gameObject = null;
-			if (flag)
+			GameObject budO = null;
+			if (firstCall)
 			{
-				gameObject = (GameObject)UnityEngine.Object.Instantiate(myBudO, budPos[i].position, budPos[i].rotation);
-				gameObject.name = i.ToString();
-				gameObject.transform.parent = budsT;
-				buds[i] = gameObject;
+				budO = (GameObject)UnityEngine.Object.Instantiate(myBudO, budPos[i].position, budPos[i].rotation);
+				budO.name = i.ToString();
+				budO.transform.parent = budsT;
+				buds[i] = budO;
 			}
 			else
-				gameObject = buds[i];
-			budTouch touch = (budTouch)gameObject.GetComponent(typeof(budTouch));
+				budO = buds[i];
+			budTouch touch = (budTouch)budO.GetComponent(typeof(budTouch));
 			budTouchS[i] = touch;
 			touch.InitFlower(numberOfPetals, flowerID, seedTargetT);
-			gameObject.SetActive(false);
+			budO.SetActive(false);
 		}
-		if (flag)
+		if (firstCall)
 			UnityEngine.Object.Destroy(myBudO);
 	}
 	/// <summary>
