@@ -31,23 +31,22 @@ public class kissScore : MonoBehaviour
 
     public virtual void SetRate(int newRate, float climaxTime, int flowerID)
     {
-        Vector2 zero;
-        zero = default(Vector2);
+        Vector2 heartOffset = Vector2.zero;
         // Heart texture quadrant: below one ring uses (0.5, 0); otherwise climax over 60 s, over
         // 30 s, or up to 30 s picks the other three.
         if (newRate < 1)
         {
-            zero = new Vector2(0.5f, 0f);
+            heartOffset = new Vector2(0.5f, 0f);
         }
         else if (!(climaxTime <= 60f))
         {
-            zero = new Vector2(0.5f, 0.5f);
+            heartOffset = new Vector2(0.5f, 0.5f);
         }
         else if (!(climaxTime <= 30f))
         {
-            zero = new Vector2(0f, 0.5f);
+            heartOffset = new Vector2(0f, 0.5f);
         }
-        ((Renderer)heartT.GetComponentInChildren(typeof(Renderer))).material.mainTextureOffset = zero;
+        ((Renderer)heartT.GetComponentInChildren(typeof(Renderer))).material.mainTextureOffset = heartOffset;
         // ID 0 keeps the current color; flowerColors must hold an entry for each positive ID.
         if (flowerID > 0)
         {
