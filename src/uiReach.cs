@@ -342,10 +342,10 @@ public class uiReach : MonoBehaviour
         // The array is shuffled in place and also returned.
         for (int index = array.Length - 1; index > 0; index--)
         {
-            float numberA = (int) Mathf.Floor(UnityEngine.Random.value * (index + 1));
+            int swapIndex = (int) Mathf.Floor(UnityEngine.Random.value * (index + 1));
             Material temp = array[index];
-            array[index] = array[(int) numberA];
-            array[(int) numberA] = temp;
+            array[index] = array[swapIndex];
+            array[swapIndex] = temp;
         }
 
         return array;
