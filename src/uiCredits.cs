@@ -25,10 +25,10 @@ public virtual void Start (){
 	alwaysLandscape = (platformID == 1 || platformID == 2 || platformID == 4); //e.g. ouya, desktop, web
 	
 	//parse the credits
-	string[] lines = creditsText.text.Split("%"[0]); //full file is [0] creditsM [1] instructionsM
+	string[] lines = creditsText.text.Split('%'); //full file is [0] creditsM [1] instructionsM
 	// '§' marks paragraph breaks: the wide layout puts each part on its own line, the tight one
 	// joins them.
-	string[] parts = lines[1].Split("§"[0]); //new paragraphs are [abcd]
+	string[] parts = lines[1].Split('§'); //new paragraphs are [abcd]
 	
 	foreach (string line in parts){
 		wideText += (line+"\n");

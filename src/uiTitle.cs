@@ -70,8 +70,8 @@ public class uiTitle : MonoBehaviour
 				scoreO = GameObject.Find("/_Score");
 				StartGardens();
 				hintR.enabled = false;
-				string[] lines = phrasesText.text.Split("\n"[0]);
-				hints = lines[14].Split("§"[0]);
+				string[] lines = phrasesText.text.Split('\n');
+				hints = lines[14].Split('§');
 				if (scoreO)
 				{
 					scoreS = (showScore)scoreO.GetComponent(typeof(showScore));
